@@ -1,0 +1,440 @@
+using C1.Win.C1Ribbon;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinTabbedMdi;
+using System.Runtime.InteropServices;
+using Pelsaria.PPJ.Runtime;
+using Pelsaria.PPJ.Runtime.Br;
+using static Pelsaria.PPJ.Runtime.Sys;
+using Pelsaria.PPJ.Runtime.Vis;
+using Pelsaria.PPJ.Runtime.Windows;
+using Pelsaria.ProFI.Basis;
+using Pelsaria.ProFI.Basis.Var;
+using Pelsaria.ProFI.General;
+using Pelsaria.ProFI.General.Enums;
+using Pelsaria.ProFI.General.Var;
+using System.Windows.Forms;
+
+namespace Pelsaria.ProFI.Fibu
+{
+    public partial class mdiMain : clsMDIRibbonBar
+    {
+        #region Ereignisse
+
+        private void mdiMain_OnPM_Populate(object sender, WindowActionsEventArgs e)
+        {
+            e.Handled = true;
+
+            if (wParam < 0)
+            {
+                tBenDefReport.hSql = Var.Statics.ghSqlGlobal;
+                Var.Statics.gsSqlString = "FROM fibu_bendefreport WHERE i_firm_refid = " + Var.Statics.gsFirmRefID + " AND i_report_refid = " + Int.SqlFormatInteger(-wParam);
+
+                if (tBenDefReport.Prepare(Var.Statics.gsSqlString) && tBenDefReport.Execute() && tBenDefReport.Fetch())
+                {
+                    SendMessage(16585, tBenDefReport.nAktion, wParam);
+                }
+
+                return;
+            }
+            else if (Var.Statics.gFibuListWindow.IsAktion(wParam))
+            {
+                if (wParam == 466)
+                {
+                    Var.Statics.gFibuListWindow.Open(wParam, this, Sal.WindowHandleToNumber(StapelArt));
+                    return;
+                }
+                else if (Var.Statics.GlobalMandant.Zugang_Nebenbücher()
+                    && Var.Statics.GlobalMandant.Zugang_CIF()
+                    && Var.Statics.GlobalMandant.Zugang_ANBU())
+                {
+                    Var.Statics.gFibuListWindow.Open(wParam, this, lParam);
+                }
+            }
+            else
+            {
+                switch (wParam)
+                {
+                    case 464:
+                        dfFiKtoPlan.SendMessage(8198, 0, lParam);
+                        return;
+                    case 33:
+                        SendMessage(16, 0, 0);
+                        return;
+                    case 12:
+                        SendMessage(8220, 3, 0);
+                        return;
+                    case 13:
+                        SendMessage(8220, 4, 0);
+                        return;
+                    case 14:
+                        Sal.WaitCursor(true);
+                        _ = Int.LoadReleaseInfo(Var.Statics.PRODUKT_Modul);
+                        Sal.WaitCursor(false);
+                        return;
+                    case 31:
+                        Int.FiModulAufruf(-1);
+                        return;
+                    case 26:
+                        Int.FiModulAufruf(1021);
+                        return;
+                    case 30:
+                        Int.FiModulAufruf(1035);
+                        return;
+                    case 39:
+                        Int.FiModulAufruf(380);
+                        return;
+                    case 465:
+                        dfFiBuJo.SendMessage(8198, 0, lParam);
+                        return;
+                    case 462:
+                        dfRSAZR.SendMessage(8198, 0, 0);
+                        return;
+                    case 848:
+                        dfFiAbgrenzungen.SendMessage(8198, 0, 0);
+                        return;
+                    case 423:
+                        sDummy = SalString.FromHandle(lParam, false);
+                        nDummy = sDummy.Tokenize("", "~", saDummy);
+                        tblTKtoOP.CreateWindow(saDummy[0].ToNumber().ToWindowHandle(), saDummy[1], saDummy[2].ToNumber());
+                        return;
+                    case 424:
+                        Kontenblatt.SendMessage(8198, 424, lParam);
+                        return;
+                    case 425:
+                        KontoBeDat.SendMessage(8198, 425, lParam);
+                        return;
+                    case 426:
+                        KontoBuDat.SendMessage(8198, 426, lParam);
+                        return;
+                    case 427:
+                        Konto13Per.SendMessage(8198, 427, lParam);
+                        return;
+                    case 428:
+                        KontoPeriode.SendMessage(8198, 428, lParam);
+                        return;
+                    case 490:
+                        Kassenbuch.SendMessage(8198, 490, lParam);
+                        return;
+                    case 497:
+                        AktKassenbuch.SendMessage(8198, 497, lParam);
+                        return;
+                    case 496:
+                        FixKassenbuch.SendMessage(8198, 496, lParam);
+                        return;
+                    case 436:
+                        Steuertabelle.SendMessage(8198, 0, 0);
+                        Steuertabelle.SendMessage(16687, 0, lParam);
+                        return;
+                    case 438:
+                        SalWindowHandle wHandle = Sal.GetFocus();
+
+                        if (!wHandle.SendMessage(16795, 438))
+                        {
+                            Var.Statics.gFibuListWindow.OpenEinmalKartei(438, this, GetAufrufer(lParam));
+                            e.Return = true;
+                            return;
+                        }
+                        return;
+                    case 437:
+                        SalWindowHandle Handle = Sal.GetFocus();
+
+                        if (!Handle.SendMessage(16795, 437))
+                        {
+                            Var.Statics.gFibuListWindow.OpenEinmalKartei(437, this, GetAufrufer(lParam));
+                            e.Return = true;
+                            return;
+                        }
+                        return;
+                    case 451:
+                        dfFiSuSa.SendMessage(8198, lParam, 0);
+                        return;
+                    case 452:
+                        dfFiSuSa.SendMessage(8198, 0, 1);
+                        return;
+                    case 453: // GuV, Bil
+                        dfFiHauptAbschluß.SendMessage(8198, 0, 0);
+                        return;
+                    case 804: // EBilanz-neu
+                        dfFiEBilanz.SendMessage(8198, 0, 0);
+                        return;
+                    case 454:
+                        dfFiVerkehr.SendMessage(8198, 0, 0);
+                        return;
+                    case 455:
+                        Sal.WaitCursor(true);
+
+                        if (Int.FiConnect(ref hSqlReorg))
+                        {
+                            if (Int.KontenReorgSachkonten(Var.Statics.ghSqlGlobal, hSqlReorg, Var.Statics.ghSqlFind, 1))
+                            {
+                                if (Int.GlobalSqlCommit(Var.Statics.ghSqlGlobal))
+                                {
+                                    _ = Int.MessageInfo(Int.NLSTranslate("Die Reorganisation der Sachkonten und deren Aufbautabellen wurde erfolgreich durchgeführt."));
+                                }
+                                else
+                                {
+                                    _ = Int.GlobalSqlRollback(Var.Statics.ghSqlGlobal);
+                                    Int.FiBeep(Int.NLSTranslate("Die Reorganisation der Sachkonten und deren Aufbautabellen konnte nicht durchgeführt werden."));
+                                }
+                            }
+                            else
+                            {
+                                _ = Int.GlobalSqlRollback(Var.Statics.ghSqlGlobal);
+                                Int.FiBeep(Int.NLSTranslate("Die Reorganisation der Sachkonten und deren Aufbautabellen konnte nicht durchgeführt werden."));
+                            }
+
+                            _ = hSqlReorg.Disconnect();
+                        }
+
+                        Sal.WaitCursor(false);
+                        return;
+                    case 441:
+                        if (Var.Statics.FiFenster.Open(441))
+                        {
+                            Var.Statics.FiFenster.SetzeAufrufer(441, GetAufrufer(lParam));
+                            _ = Var.Statics.FiFenster.Show(441, wParam, lParam);
+                        }
+                        else
+                        {
+                            tblVSachkonto.CreateWindow(this, GetAufrufer(lParam));
+                        }
+                        return;
+                    case 412:
+                        SendMessage(16696, 0, 0);
+                        return;
+                    case 456:
+                        Steuerklasse.SendMessage(8198, 0, 0);
+                        return;
+                    case 457:
+                        Steuerart.SendMessage(8198, 0, 0);
+                        return;
+                    case 458:
+                        Steuertabelle.SendMessage(8198, 0, lParam);
+                        return;
+                    case 459:
+                        if (Var.Statics.gbFi_Beta & 128)
+                        {
+                            dfFiMandUStVA.SendMessage(8198, 0, 0);
+                            return;
+                        }
+                        dfFiUStVA.SendMessage(8198, 0, 0);
+                        return;
+                    case 431:
+                        fcFiUstJ.ShowDialog();
+                        return;
+                    case 460:
+                        if (AktionIstZulässig(wParam))
+                        {
+                            dfFiUStVA.SendMessage(8198, 0, 20);
+                        }
+                        return;
+                    case 421:
+                        dfFiUStVA.SendMessage(8198, 0, 21);
+                        return;
+                    case 418:
+                        dfFiZM.SendMessage(8198, 0, 0);
+                        return;
+                    case 442:
+                        dfFiZM.SendMessage(8198, 0, 442);
+                        return;
+                    case 808: // Wirtschaftsstatistik
+                        tblVSteWWS.CreateWindow(this, this);
+                        return;
+                    case 45:
+                        tblCustomizer.CreateWindow(this, hWndMDI);
+                        Sal.WaitCursor(false);
+                        return;
+                    case 404:
+                        GuVAkt.SendMessage(8198, 4, lParam);
+                        return;
+                    case 405:
+                        GuVPer.SendMessage(8198, 5, lParam);
+                        return;
+                    case 401:
+                        dfFiGuVBilanzAufbau.SendMessage(8198, 1, lParam);
+                        return;
+                    case 406:
+                        BilanzAkt.SendMessage(8198, 6, lParam);
+                        return;
+                    case 407:
+                        BilanzPer.SendMessage(8198, 7, lParam);
+                        return;
+                    case 408:
+                        BilanzEröff.SendMessage(8198, 8, lParam);
+                        return;
+                    case 402:
+                        dfFiGuVBilanzAufbau.SendMessage(8198, 2, lParam);
+                        return;
+                    case 403:
+                        dfFiGuVBilanzAufbau.SendMessage(8198, 3, lParam);
+                        return;
+                    case 470:
+                        dfFiSOP.SendMessage(8198, 0, 0);
+                        return;
+                    case 471:
+                        dfFiHSOP.SendMessage(8198, 0, 0);
+                        return;
+                    case 472:
+                        Var.Statics.FiBuchBeleg.SOPListe.SOP[1].Clear(); // Damit im Bildschirm die letzte SOP nicht erscheint. 
+                        dlgFSOP.ModalDialog(this, Var.Statics.FiBuchBeleg.SOPListe.SOP[1], 0, 0);
+                        return;
+                    case 473:
+                        dfFiLiquid.SendMessage(8198, 0, 0);
+                        return;
+                    case 474:
+                        dfFiZahleingang.SendMessage(8198, 0, 0);
+                        return;
+                    case 847:
+                        dfUStIDPrüfReport.SendMessage(8198, 0, 0);
+                        return;
+                    case 475:
+                        dfFiÜberweisung.SendMessage(8198, 0, 0);
+                        return;
+                    case 16696:
+                        wHandle = Sal.GetFocus();
+
+                        if (!wHandle.SendMessage(16696))
+                        {
+                            wHandle = Sal.GetFocus();
+                            wHandle = wHandle.GetParent();
+
+                            if (!wHandle.SendMessage(16696))
+                            {
+                                hWndMDI.SendMessage(16696);
+                            }
+                        }
+
+                        return;
+                    case 16698:
+                        wHandle = Sal.GetFocus();
+
+                        if (!wHandle.SendMessage(16698))
+                        {
+                            hWndMDI.SendMessage(16585, 416);
+                        }
+                        return;
+                    case 16697:
+                        wHandle = Sal.GetFocus();
+
+                        if (!wHandle.SendMessage(16697))
+                        {
+                            hWndMDI.SendMessage(16585, 414);
+                        }
+                        return;
+                    case 480:
+                        BuchText.SendMessage(8198, 0, 0);
+                        return;
+                    case 481:
+                        Bankverbindung.SendMessage(8198, 0, 0);
+                        return;
+                    case 482:
+                        Zahlziel.SendMessage(8198, 0, 0);
+                        return;
+                    case 483:
+                        Währung.SendMessage(8198, 0, 0);
+                        return;
+                    case 484:
+                        Kurse.SendMessage(8198, 0, 0);
+                        return;
+                    case 413:
+                    case 415:
+                    case 417:
+                        SuchfeldSuche(2, lParam);
+                        return;
+                    case 434: // Bank (IS)
+                        Var.Statics.gFibuListWindow.OpenBankSuche(this, SalWindowHandle.Null, 1, Var.Statics.GlobalLand.GetEigenesIsoKürzelX(), "");
+                        return;
+                    case 435: // PLZ (IS)
+                        Var.Statics.gFibuListWindow.OpenPLZSuche(hWndForm, this, 1, Var.Statics.GlobalLand.GetEigenesIsoKürzelX(), "");
+                        return;
+
+                    #region Änderungsprotokolle
+
+                    case 820: // Steuertabelle
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERTABELLE);
+                        return;
+                    case 821: // Steuerklasse
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERKLASSEN);
+                        return;
+                    case 822: // Steuerart
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERARTEN);
+                        return;
+                    case 823: // Steuerabrechnungsart
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERABRECHNUNGSARTEN);
+                        return;
+                    case 824: // Steuerregelungsart
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERREGELN);
+                        return;
+                    case 825: // Steuerregelungen
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERREGLUNGEN);
+                        return;
+                    case 826: // Steuerakbeziehung
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERAKBEZIEHUNG);
+                        return;
+                    case 827: // Steuerreportformat
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERREPORTFORMAT);
+                        return;
+                    case 828:
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KONTEN);
+                        return;
+                    case 829: // Kontenplan
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KONTENPLAN);
+                        return;
+                    case 830: // Zusatzkontenzuordnung
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KONTENZUORDNUNGEN);
+                        return;
+                    case 831:
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.LIQUIDITAETSBUCH);
+                        return;
+                    case 832:
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.EINGABEMITTEL);
+                        return;
+                    case 833: // Kostenleistungsart
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENLEISTUNGSARTEN);
+                        return;
+                    case 834: // Kostenart
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENARTEN);
+                        return;
+                    case 835: // Kostenträger
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENTRAEGER);
+                        return;
+                    case 836: // Kostenträgergruppe
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENTRAEGERGRUPPE);
+                        return;
+                    case 837: // Crossreferential
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.CROSSREFERENTIAL);
+                        return;
+                    case 838: // Kostenverteilung
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENVERTEILUNGEN);
+                        return;
+                    case 839: // Kostenunterverteilung
+                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENUNTERVERTEILUNGEN);
+                        return;
+                    #endregion
+
+                    case 499:
+                        if (fcGlobal_ListWindow.Window[499].IsOpen())
+                        {
+                            fcGlobal_ListWindow.Window[499].Destroy();
+                        }
+
+                        fcGlobal_ListWindow.Window[499].hWndOwner = this;
+                        fcGlobal_ListWindow.Window[499].hWndAufrufer = this;
+
+                        frmKonten.CreateWindow(this, fcGlobal_ListWindow.Window[499], "KE");
+                        return;
+
+                    case 491:
+                        dlgFFlexiblerImport.ModalDialog(this);
+                        return;
+
+                    default:
+                        Sal.SendClassMessage(16585, wParam, lParam);
+                        return;
+                }
+            }
+        }
+        #endregion
+
+    }
+}

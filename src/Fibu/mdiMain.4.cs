@@ -1,0 +1,51 @@
+using System.Windows.Forms;
+using Pelsaria.PPJ.Runtime;
+using Pelsaria.ProFI.General;
+
+namespace Pelsaria.ProFI.Fibu
+{
+	public partial class mdiMain : clsMDIRibbonBar
+	{
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			if (App.Statics.mdiMain == this)
+			{
+				App.Statics.mdiMain = null;
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Designer generated code
+
+		private System.ComponentModel.IContainer components;
+		#endregion
+
+		private class SqlLocals
+		{
+			public SqlLocals() {}
+
+			public class SuchfeldSucheLocals
+			{
+				public SuchfeldSucheLocals() {}
+				public SalString sDummy=(SalString)"";
+				public SalNumber lWert=(SalNumber)0;
+				public fcFi_Konto Konto=new fcFi_Konto();
+				public SalNumber nAnzahl=(SalNumber)0;
+				public SalNumber bKonto=(SalNumber)0;
+				public SalString sWhere=(SalString)"";
+				public SalNumber nKontoNummer=(SalNumber)0;
+				public SalString psSuche=(SalString)"";
+				public SalArray<SalNumber> naX=new SalArray<SalNumber>();
+				public SalNumber pnSuche=(SalNumber)0;
+				public SalNumber pnlParam=(SalNumber)0;
+
+			}  // class SuchfeldSucheLocals
+		}  // class SqlLocals
+
+
+	}  // class mdiMain
+}
