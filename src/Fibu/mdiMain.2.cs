@@ -17,17 +17,17 @@ namespace Pelsaria.ProFI.Fibu
         {
             e.Handled = true;
             Sal.WaitCursor(true);
-            Int.Fi_SAM_CreateMdi("");
+            General.Int.Fi_SAM_CreateMdi("");
             Basis.Int.GlobalTitelzeile(this);
             if ((((int)Basis.Var.Statics.gnFirmaLand & 247) == 0) && System.Convert.ToBoolean((((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).Recht(34))))
             {
-                Int.FiBeep(Basis.Int.NLSTranslate("Die Einstellung für das landspezifisches Verhalten ist unzulässig. Bitte ändern Sie diese in dem nachfolgend erscheinenden Dialog."));
+                General.Int.FiBeep(Basis.Int.NLSTranslate("Die Einstellung für das landspezifisches Verhalten ist unzulässig. Bitte ändern Sie diese in dem nachfolgend erscheinenden Dialog."));
                 ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).Open(34, SalWindowHandle.Null, (int)General.Enums.DialogTyp.Dialog);
-                Int.FiGlobaleWerteHolen();
+                General.Int.FiGlobaleWerteHolen();
             }
             if ((((int)Basis.Var.Statics.gnFirmaLand & 247) == 0))
             {
-                Int.FiBeep(Basis.Int.NLSTranslate("Die Einstellung für das landspezifisches Verhalten ist unzulässig. Das Modul kann daher nicht gestartet werden."));
+                General.Int.FiBeep(Basis.Int.NLSTranslate("Die Einstellung für das landspezifisches Verhalten ist unzulässig. Das Modul kann daher nicht gestartet werden."));
                 Sal.Quit();
             }
             if ((Basis.Var.Statics.gnFirmaLand == 4))
@@ -36,7 +36,7 @@ namespace Pelsaria.ProFI.Fibu
             }
             if (System.Convert.ToBoolean(Basis.Var.Statics.gbModulAutomatik) && System.Convert.ToBoolean(Basis.Var.Statics.gbModulAutomatikSammel))
             {
-                Int.FiSammelauswertungenErstellen(General.Var.Statics.gProtokoll);
+                General.Int.FiSammelauswertungenErstellen(General.Var.Statics.gProtokoll);
                 General.Var.Statics.gProtokoll.WriteEndeProtokoll();
                 General.Var.Statics.gProtokoll.Close();
                 if (System.Convert.ToBoolean(Basis.Var.Statics.gbModulAutomatikExitOnEnd))

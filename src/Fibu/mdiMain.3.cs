@@ -1,11 +1,8 @@
 using System.Windows.Forms;
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Windows;
-using Pelsaria.PPJ.Runtime.Vis;
-using Pelsaria.PPJ.Runtime.Library;
 
 using Pelsaria.ProFI.General;
-using Pelsaria.ProFI.Files;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.Basis.Var;
 
@@ -13,7 +10,6 @@ using Pelsaria.ProFI.Basis.Var;
 
 
 using Statics = Pelsaria.ProFI.Fibu.App.Statics;
-using Var = Pelsaria.ProFI.Fibu.Var;
 #pragma warning disable 109
 
 namespace Pelsaria.ProFI.Fibu {

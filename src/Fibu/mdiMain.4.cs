@@ -21,7 +21,6 @@ namespace Pelsaria.ProFI.Fibu
 
 		#region Designer generated code
 
-		private System.ComponentModel.IContainer components;
 		#endregion
 
 		private class SqlLocals

@@ -2,7 +2,6 @@ using C1.Win.C1Ribbon;
 using Infragistics.Win.UltraWinTabbedMdi;
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Sql;
-using Pelsaria.PPJ.Runtime.Vis;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General;

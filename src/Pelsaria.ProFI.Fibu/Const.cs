@@ -1,6 +1,4 @@
 using Pelsaria.PPJ.Runtime;
-using Pelsaria.PPJ.Runtime.Gui;
-using Pelsaria.PPJ.Runtime.Vis;
 
 namespace Pelsaria.ProFI.Fibu
 {

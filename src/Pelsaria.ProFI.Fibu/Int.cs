@@ -1,11 +1,6 @@
 using System;
 using Pelsaria.PPJ.Runtime;
-using Pelsaria.PPJ.Runtime.File;
-using Pelsaria.PPJ.Runtime.Gui;
-using Pelsaria.PPJ.Runtime.Multimedia;
 using Pelsaria.PPJ.Runtime.Sql;
-using Pelsaria.PPJ.Runtime.Vis;
-using Pelsaria.PPJ.Vec;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General;
 

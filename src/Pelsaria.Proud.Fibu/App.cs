@@ -1,6 +1,5 @@
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Sql;
-using Pelsaria.PPJ.Runtime.Vis;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General;
@@ -13,19 +12,10 @@ using System.Windows.Forms;
 using Enums = Pelsaria.ProFI.Basis.Enums;
 using INT = Pelsaria.ProFI.Basis.Int;
 using static Pelsaria.PPJ.Runtime.Sal;
-using static Pelsaria.PPJ.Runtime.GlobalClass;
 using static Pelsaria.ProFI.Basis.Var.Statics;
 using static Pelsaria.ProFI.General.Var.Statics;
 using static Pelsaria.ProFI.General.fcFi_GlobalerBeleg.Statics;
-using static Pelsaria.PPJ.Runtime.AutomationConstants;
-using static Pelsaria.PPJ.Runtime.MsgId;
-using static Pelsaria.PPJ.Runtime.MenuConstants;
 using static Pelsaria.PPJ.Runtime.Sys;
-using static Pelsaria.PPJ.Runtime.TypeConstants;
-using static Pelsaria.PPJ.Runtime.Vis.Vis;
-using static Pelsaria.PPJ.Runtime.WindowConstants;
-using static Pelsaria.PPJ.Runtime.Sql.Sql;
-using static Pelsaria.PPJ.Runtime.Sql.Constants;
 using Var = Pelsaria.ProFI.Basis.Var;
 using INT1 = Pelsaria.ProFI.General.Int;
 

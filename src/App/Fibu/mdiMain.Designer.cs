@@ -4,7 +4,6 @@ namespace Pelsaria.ProFI.Fibu
 {
 	using Pelsaria.PPJ.Runtime;
 	using Pelsaria.PPJ.Runtime.Windows;
-	using Pelsaria.PPJ.Runtime.Data;
 	using Pelsaria.PPJ.Runtime.Sql;
 	
 	public partial class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar

@@ -3,9 +3,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinTabbedMdi;
 using System.Runtime.InteropServices;
 using Pelsaria.PPJ.Runtime;
-using Pelsaria.PPJ.Runtime.Br;
 using static Pelsaria.PPJ.Runtime.Sys;
-using Pelsaria.PPJ.Runtime.Vis;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.Basis.Var;
@@ -26,28 +24,28 @@ namespace Pelsaria.ProFI.Fibu
 
             if (wParam < 0)
             {
-                tBenDefReport.hSql = Var.Statics.ghSqlGlobal;
-                Var.Statics.gsSqlString = "FROM fibu_bendefreport WHERE i_firm_refid = " + Var.Statics.gsFirmRefID + " AND i_report_refid = " + Int.SqlFormatInteger(-wParam);
+                tBenDefReport.hSql = Basis.Var.Statics.ghSqlGlobal;
+                Basis.Var.Statics.gsSqlString = "FROM fibu_bendefreport WHERE i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + " AND i_report_refid = " + Basis.Int.SqlFormatInteger(-wParam);
 
-                if (tBenDefReport.Prepare(Var.Statics.gsSqlString) && tBenDefReport.Execute() && tBenDefReport.Fetch())
+                if (tBenDefReport.Prepare(Basis.Var.Statics.gsSqlString) && tBenDefReport.Execute() && tBenDefReport.Fetch())
                 {
                     SendMessage(16585, tBenDefReport.nAktion, wParam);
                 }
 
                 return;
             }
-            else if (Var.Statics.gFibuListWindow.IsAktion(wParam))
+            else if (General.Var.Statics.gFibuListWindow.IsAktion(wParam))
             {
                 if (wParam == 466)
                 {
-                    Var.Statics.gFibuListWindow.Open(wParam, this, Sal.WindowHandleToNumber(StapelArt));
+                    General.Var.Statics.gFibuListWindow.Open(wParam, this, Sal.WindowHandleToNumber(StapelArt));
                     return;
                 }
-                else if (Var.Statics.GlobalMandant.Zugang_Nebenbücher()
-                    && Var.Statics.GlobalMandant.Zugang_CIF()
-                    && Var.Statics.GlobalMandant.Zugang_ANBU())
+                else if (Basis.Var.Statics.GlobalMandant.Zugang_Nebenbücher()
+                    && Basis.Var.Statics.GlobalMandant.Zugang_CIF()
+                    && Basis.Var.Statics.GlobalMandant.Zugang_ANBU())
                 {
-                    Var.Statics.gFibuListWindow.Open(wParam, this, lParam);
+                    General.Var.Statics.gFibuListWindow.Open(wParam, this, lParam);
                 }
             }
             else
@@ -68,20 +66,20 @@ namespace Pelsaria.ProFI.Fibu
                         return;
                     case 14:
                         Sal.WaitCursor(true);
-                        _ = Int.LoadReleaseInfo(Var.Statics.PRODUKT_Modul);
+                        _ = Basis.Int.LoadReleaseInfo(Basis.Var.Statics.PRODUKT_Modul);
                         Sal.WaitCursor(false);
                         return;
                     case 31:
-                        Int.FiModulAufruf(-1);
+                        General.Int.FiModulAufruf(-1);
                         return;
                     case 26:
-                        Int.FiModulAufruf(1021);
+                        General.Int.FiModulAufruf(1021);
                         return;
                     case 30:
-                        Int.FiModulAufruf(1035);
+                        General.Int.FiModulAufruf(1035);
                         return;
                     case 39:
-                        Int.FiModulAufruf(380);
+                        General.Int.FiModulAufruf(380);
                         return;
                     case 465:
                         dfFiBuJo.SendMessage(8198, 0, lParam);
@@ -130,7 +128,7 @@ namespace Pelsaria.ProFI.Fibu
 
                         if (!wHandle.SendMessage(16795, 438))
                         {
-                            Var.Statics.gFibuListWindow.OpenEinmalKartei(438, this, GetAufrufer(lParam));
+                            General.Var.Statics.gFibuListWindow.OpenEinmalKartei(438, this, GetAufrufer(lParam));
                             e.Return = true;
                             return;
                         }
@@ -140,7 +138,7 @@ namespace Pelsaria.ProFI.Fibu
 
                         if (!Handle.SendMessage(16795, 437))
                         {
-                            Var.Statics.gFibuListWindow.OpenEinmalKartei(437, this, GetAufrufer(lParam));
+                            General.Var.Statics.gFibuListWindow.OpenEinmalKartei(437, this, GetAufrufer(lParam));
                             e.Return = true;
                             return;
                         }
@@ -163,24 +161,24 @@ namespace Pelsaria.ProFI.Fibu
                     case 455:
                         Sal.WaitCursor(true);
 
-                        if (Int.FiConnect(ref hSqlReorg))
+                        if (General.Int.FiConnect(ref hSqlReorg))
                         {
-                            if (Int.KontenReorgSachkonten(Var.Statics.ghSqlGlobal, hSqlReorg, Var.Statics.ghSqlFind, 1))
+                            if (General.Int.KontenReorgSachkonten(Basis.Var.Statics.ghSqlGlobal, hSqlReorg, Basis.Var.Statics.ghSqlFind, 1))
                             {
-                                if (Int.GlobalSqlCommit(Var.Statics.ghSqlGlobal))
+                                if (Basis.Int.GlobalSqlCommit(Basis.Var.Statics.ghSqlGlobal))
                                 {
-                                    _ = Int.MessageInfo(Int.NLSTranslate("Die Reorganisation der Sachkonten und deren Aufbautabellen wurde erfolgreich durchgeführt."));
+                                    _ = Basis.Int.MessageInfo(Basis.Int.NLSTranslate("Die Reorganisation der Sachkonten und deren Aufbautabellen wurde erfolgreich durchgeführt."));
                                 }
                                 else
                                 {
-                                    _ = Int.GlobalSqlRollback(Var.Statics.ghSqlGlobal);
-                                    Int.FiBeep(Int.NLSTranslate("Die Reorganisation der Sachkonten und deren Aufbautabellen konnte nicht durchgeführt werden."));
+                                    _ = Basis.Int.GlobalSqlRollback(Basis.Var.Statics.ghSqlGlobal);
+                                    General.Int.FiBeep(Basis.Int.NLSTranslate("Die Reorganisation der Sachkonten und deren Aufbautabellen konnte nicht durchgeführt werden."));
                                 }
                             }
                             else
                             {
-                                _ = Int.GlobalSqlRollback(Var.Statics.ghSqlGlobal);
-                                Int.FiBeep(Int.NLSTranslate("Die Reorganisation der Sachkonten und deren Aufbautabellen konnte nicht durchgeführt werden."));
+                                _ = Basis.Int.GlobalSqlRollback(Basis.Var.Statics.ghSqlGlobal);
+                                General.Int.FiBeep(Basis.Int.NLSTranslate("Die Reorganisation der Sachkonten und deren Aufbautabellen konnte nicht durchgeführt werden."));
                             }
 
                             _ = hSqlReorg.Disconnect();
@@ -189,10 +187,10 @@ namespace Pelsaria.ProFI.Fibu
                         Sal.WaitCursor(false);
                         return;
                     case 441:
-                        if (Var.Statics.FiFenster.Open(441))
+                        if (General.Var.Statics.FiFenster.Open(441))
                         {
-                            Var.Statics.FiFenster.SetzeAufrufer(441, GetAufrufer(lParam));
-                            _ = Var.Statics.FiFenster.Show(441, wParam, lParam);
+                            General.Var.Statics.FiFenster.SetzeAufrufer(441, GetAufrufer(lParam));
+                            _ = General.Var.Statics.FiFenster.Show(441, wParam, lParam);
                         }
                         else
                         {
@@ -212,7 +210,7 @@ namespace Pelsaria.ProFI.Fibu
                         Steuertabelle.SendMessage(8198, 0, lParam);
                         return;
                     case 459:
-                        if (Var.Statics.gbFi_Beta & 128)
+                        if (General.Var.Statics.gbFi_Beta & 128)
                         {
                             dfFiMandUStVA.SendMessage(8198, 0, 0);
                             return;
@@ -275,8 +273,8 @@ namespace Pelsaria.ProFI.Fibu
                         dfFiHSOP.SendMessage(8198, 0, 0);
                         return;
                     case 472:
-                        Var.Statics.FiBuchBeleg.SOPListe.SOP[1].Clear(); // Damit im Bildschirm die letzte SOP nicht erscheint. 
-                        dlgFSOP.ModalDialog(this, Var.Statics.FiBuchBeleg.SOPListe.SOP[1], 0, 0);
+                        General.Var.Statics.FiBuchBeleg.SOPListe.SOP[1].Clear(); // Damit im Bildschirm die letzte SOP nicht erscheint. 
+                        dlgFSOP.ModalDialog(this, General.Var.Statics.FiBuchBeleg.SOPListe.SOP[1], 0, 0);
                         return;
                     case 473:
                         dfFiLiquid.SendMessage(8198, 0, 0);
@@ -342,73 +340,73 @@ namespace Pelsaria.ProFI.Fibu
                         SuchfeldSuche(2, lParam);
                         return;
                     case 434: // Bank (IS)
-                        Var.Statics.gFibuListWindow.OpenBankSuche(this, SalWindowHandle.Null, 1, Var.Statics.GlobalLand.GetEigenesIsoKürzelX(), "");
+                        General.Var.Statics.gFibuListWindow.OpenBankSuche(this, SalWindowHandle.Null, 1, Basis.Var.Statics.GlobalLand.GetEigenesIsoKürzelX(), "");
                         return;
                     case 435: // PLZ (IS)
-                        Var.Statics.gFibuListWindow.OpenPLZSuche(hWndForm, this, 1, Var.Statics.GlobalLand.GetEigenesIsoKürzelX(), "");
+                        General.Var.Statics.gFibuListWindow.OpenPLZSuche(hWndForm, this, 1, Basis.Var.Statics.GlobalLand.GetEigenesIsoKürzelX(), "");
                         return;
 
                     #region Änderungsprotokolle
 
                     case 820: // Steuertabelle
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERTABELLE);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERTABELLE);
                         return;
                     case 821: // Steuerklasse
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERKLASSEN);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERKLASSEN);
                         return;
                     case 822: // Steuerart
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERARTEN);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERARTEN);
                         return;
                     case 823: // Steuerabrechnungsart
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERABRECHNUNGSARTEN);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERABRECHNUNGSARTEN);
                         return;
                     case 824: // Steuerregelungsart
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERREGELN);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERREGELN);
                         return;
                     case 825: // Steuerregelungen
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERREGLUNGEN);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERREGLUNGEN);
                         return;
                     case 826: // Steuerakbeziehung
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERAKBEZIEHUNG);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERAKBEZIEHUNG);
                         return;
                     case 827: // Steuerreportformat
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERREPORTFORMAT);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.STEUERREPORTFORMAT);
                         return;
                     case 828:
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KONTEN);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KONTEN);
                         return;
                     case 829: // Kontenplan
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KONTENPLAN);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KONTENPLAN);
                         return;
                     case 830: // Zusatzkontenzuordnung
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KONTENZUORDNUNGEN);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KONTENZUORDNUNGEN);
                         return;
                     case 831:
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.LIQUIDITAETSBUCH);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.LIQUIDITAETSBUCH);
                         return;
                     case 832:
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.EINGABEMITTEL);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.EINGABEMITTEL);
                         return;
                     case 833: // Kostenleistungsart
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENLEISTUNGSARTEN);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENLEISTUNGSARTEN);
                         return;
                     case 834: // Kostenart
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENARTEN);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENARTEN);
                         return;
                     case 835: // Kostenträger
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENTRAEGER);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENTRAEGER);
                         return;
                     case 836: // Kostenträgergruppe
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENTRAEGERGRUPPE);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENTRAEGERGRUPPE);
                         return;
                     case 837: // Crossreferential
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.CROSSREFERENTIAL);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.CROSSREFERENTIAL);
                         return;
                     case 838: // Kostenverteilung
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENVERTEILUNGEN);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENVERTEILUNGEN);
                         return;
                     case 839: // Kostenunterverteilung
-                        Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENUNTERVERTEILUNGEN);
+                        General.Int.ÄnderungsprotokollAufrufen(AENDERUNGSPROTOKOLLE.KOSTENUNTERVERTEILUNGEN);
                         return;
                     #endregion
 

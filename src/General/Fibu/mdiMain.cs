@@ -12,7 +12,7 @@ namespace Pelsaria.ProFI.Fibu
 	/// Hauptfenster für das Fibu-Packet
 	/// </summary>
 	// -------------------------------------------------------------------------
-	public class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar
+	public partial class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar
 	// -------------------------------------------------------------------------
 	{
 		protected override void InitRibbonBar() 

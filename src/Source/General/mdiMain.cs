@@ -1,12 +1,8 @@
 using System.Runtime.CompilerServices;
 using Pelsaria.PPJ.Runtime;
-using Pelsaria.PPJ.Runtime.Data;
-using Pelsaria.PPJ.Runtime.IO;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Basis;
-using Pelsaria.ProFI.Datei;
 using Sys = Pelsaria.PPJ.Runtime.Sys;
-using VB = Pelsaria.PPJ.Runtime.VB;
 using Int = Pelsaria.ProFI.Basis.Int;
 using Pelsaria.ProFI.General;
 using C1.Win.C1Ribbon;
@@ -240,8 +236,8 @@ namespace Pelsaria.ProFI.Fibu
             e.Handled = true;
             if (Bankverbindung.ibAnzeige)
             {
-                Int.ZeigeFenster(Bankverbindung.ihWndAnzeige);
-                if (Sys.lParam) App.Statics.tblVBankverbindung.SendMessage(16687, Sys.wParam, Sys.lParam);
+                Basis.Int.ZeigeFenster(Bankverbindung.ihWndAnzeige);
+                if (Sys.lParam) General.App.Statics.tblVBankverbindung.SendMessage(16687, Sys.wParam, Sys.lParam);
             }
             else
             {

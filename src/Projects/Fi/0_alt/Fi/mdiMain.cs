@@ -1,6 +1,5 @@
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Windows;
-using Pelsaria.PPJ.Runtime.Vis;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General;
 using Pelsaria.ProFI.Fibu;
