@@ -25,6 +25,7 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			thLauf.Start();
 			Warte(() => Main != null && Main.IsHandleCreated && Main.Visible, "Hauptfenster");
 			Ui(() => Application.DoEvents());
+			Ui(() => { });
 			return Main;
 		}
 
@@ -38,8 +39,9 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			}
 		}
 
-		public static void Ui(Action a) => Main.Invoke(a);
-		public static T Ui<T>(Func<T> f) => (T)Main.Invoke(f);
+		// Mono's Invoke may run on the caller's thread; BeginInvoke always goes through the program's message loop.
+		public static void Ui(Action a) => Main.EndInvoke(Main.BeginInvoke(a));
+		public static T Ui<T>(Func<T> f) => (T)Main.EndInvoke(Main.BeginInvoke(f));
 		public static void UiAsync(Action a) => Main.BeginInvoke(a);
 
 		public static Form[] Fenster() => Ui(() => Application.OpenForms.Cast<Form>().ToArray());

@@ -1,0 +1,1 @@
+-- auswertung: no tables of its own; the reports read fibu_konto and fibu_belegzeile (reports owner)
