@@ -21,6 +21,13 @@ namespace Pelsaria.ProFI.General
 
 		public static SalBoolean Fi_SAM_SqlError()
 		{
+			// Ohne Benutzer (Automatik, Stapelverbuchung ohne Hauptfenster) gehört der Fehler ins Protokoll
+			if ((bool)BVar.gbModulAutomatik || Sys.hWndMDI == SalWindowHandle.Null)
+			{
+				if (fcFi_TextDatei.Aktuell != null)
+					fcFi_TextDatei.Aktuell.WriteLine(Basis.Int.NLSTranslate(" SQL-Fehler: ") + SalSqlError.LastErrorText);
+				return false;
+			}
 			Sal.MessageBox(Basis.Int.NLSStrReplaceX(Basis.Int.NLSTranslate("Datenbankfehler ##1:\r\n##2"), SalSqlError.LastErrorNumber + "~" + SalSqlError.LastErrorText),
 				BVar.PRODUKT_Name, 16);
 			return false;
@@ -28,6 +35,7 @@ namespace Pelsaria.ProFI.General
 
 		public static void Fi_SAM_CreateMdi(SalString sTitel)
 		{
+			SprunglisteHoeren((Form)(Control)Sys.hWndForm);
 			FiGlobaleWerteHolen();
 			FiGlobaleWerteSetzen();
 		}

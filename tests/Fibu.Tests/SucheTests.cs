@@ -14,8 +14,14 @@ namespace Pelsaria.ProFI.Fibu.Tests
 		public SucheTests() => TestDb.Neu();
 		public void Dispose() => FibuLauf.Beende();
 
-		// what the search field sends on Enter: 16791 with the chosen code and the text's string handle
-		static void Suche(int nCode, string sText) => FibuLauf.UiAsync(() => FibuLauf.Main.SendMessage(16791, nCode, ((SalString)sText).ToHandle()));
+		// through the search field: the code as its menu items set it (16740), the text, Enter
+		static void Suche(int nCode, string sText) => FibuLauf.UiAsync(() =>
+		{
+			var df = FibuLauf.Main.rdSuchFeld.dfSuche;
+			df.SendMessage(16740, Sal.NumberMakeLong(nCode, 5), ((SalString)"Suche").ToHandle());
+			df.Text = sText;
+			FibuLauf.Main.SuchFeldHandler.Suche();
+		});
 
 		static string Konto<T>(int nKonto) where T : dlgFiKonto
 		{
@@ -78,8 +84,9 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			Assert.Equal("Projekt", (string)fcFi_GlobalerBeleg.Statics.FreieWerte._isaName[1]);
 			Assert.Equal(0, (int)(fcFi_GlobalerBeleg.Statics.FreieWerte._inaFlags[2] & 1));
 			Suche(16, "Nord");
-			Assert.Equal(1, Zeilen(FibuLauf.Finde<frmFBeleg>()));
-			FibuLauf.Ui(() => FibuLauf.Finde<frmFBeleg>().DestroyWindow());
+			var frm = FibuLauf.Finde<frmFBeleg>();
+			Assert.Equal(1, Zeilen(frm));
+			FibuLauf.Ui(() => frm.DestroyWindow());
 			Suche(16, "Süd");
 			FibuLauf.Warte(() => Zeilen(FibuLauf.Finde<frmFBeleg>()) == 2, "zwei Buchungen mit Projekt Süd");
 			Suche(16, "Ost");

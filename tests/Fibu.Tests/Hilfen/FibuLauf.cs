@@ -92,7 +92,11 @@ namespace Pelsaria.ProFI.Fibu.Tests
 				{ WorkingDirectory = sBin, UseShellExecute = false };
 			using (var pr = Process.Start(p))
 			{
-				Assert.True(pr.WaitForExit(120000), "Fibu.exe endet nicht");
+				if (!pr.WaitForExit(120000))
+				{
+					pr.Kill();
+					Assert.True(false, "Fibu.exe endet nicht");
+				}
 				return pr.ExitCode;
 			}
 		}

@@ -27,6 +27,7 @@ namespace Pelsaria.ProFI.Fibu.Tests
 
 		public static void Neu()
 		{
+			Pelsaria.PPJ.Runtime.Sql.Sql.Schliessen();
 			NpgsqlConnection.ClearAllPools();
 			var b = new NpgsqlConnectionStringBuilder(Verbindung);
 			Sql("SELECT pg_terminate_backend(pid) FROM pg_stat_activity WHERE datname = current_database() AND pid <> pg_backend_pid()");
