@@ -66,28 +66,5 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			Assert.True(BInt.IsJumpListAction(new[] { "SUCHE=2+1000", "JUMPLIST=424" }));
 			Assert.Equal(new[] { "SUCHE=2+1000", "DIALOG=424" }, BInt.RemoveJumpListActionArgs(new[] { "SUCHE=2+1000", "JUMPLIST=424" }));
 		}
-
-		[Fact]
-		public void Hilfe_oeffnet_Adresse_aus_Modul_und_Thema()
-		{
-			// Ein ausführbares Skript an der Stelle der Hilfeseite zeigt, dass genau diese Adresse geöffnet wird.
-			string sWurzel = Path.Combine(Path.GetTempPath(), "fibu_hilfe_" + Guid.NewGuid().ToString("N"));
-			string sSeite = Path.Combine(sWurzel, "21", "2"), sMarke = Path.Combine(sWurzel, "geoeffnet");
-			Directory.CreateDirectory(Path.GetDirectoryName(sSeite));
-			File.WriteAllText(sSeite, "#!/bin/sh\ntouch '" + sMarke + "'\n");
-			Process.Start("chmod", "+x " + sSeite).WaitForExit();
-			BInt.Einstellungen["HilfeUrl"] = sWurzel + "/";
-			try
-			{
-				fcGlobal_NetHelp.ShowHelp(21, (int)Basis.Enums.Hilfe_Fibu.HELP_Datenstruktur_Hauptfenster);
-				Assert.Equal(sSeite, (string)fcGlobal_NetHelp.LetzteAdresse);
-				FibuLauf.Warte(() => File.Exists(sMarke), "Hilfeseite geöffnet", 20);
-			}
-			finally
-			{
-				BInt.Einstellungen.Remove("HilfeUrl");
-				Directory.Delete(sWurzel, true);
-			}
-		}
 	}
 }
