@@ -60,6 +60,15 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			Warte(() => (k = Fenster().Select(f => f.Controls.Find(sKnopf, true).FirstOrDefault()).FirstOrDefault(c => c != null && c.Visible)) != null, sKnopf);
 			string sText = Ui(() => string.Join("\n", k.FindForm().Controls.Cast<Control>().Select(c => c.Text)));
 			Ui(() => ((Button)k).PerformClick());
+			// bis das Fenster des Knopfes zu ist (ein Dialog, der die Eingabe ablehnt, bleibt offen)
+			var ende = DateTime.Now.AddSeconds(5);
+			try
+			{
+				while (DateTime.Now < ende && Ui(() => !k.IsDisposed && k.Visible && k.FindForm()?.Visible == true))
+					Thread.Sleep(50);
+			}
+			catch (Exception) { }	// das Hauptfenster selbst ist zu
+
 			return sText;
 		}
 
@@ -73,7 +82,8 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			{
 				try
 				{
-					var k = Main == null ? null : Fenster().Select(f => f.Controls.Find("pbYes", true).FirstOrDefault()).FirstOrDefault(c => c != null);
+					var k = Main == null ? null : Fenster().Select(f => f.Controls.Find("pbYes", true).FirstOrDefault()
+						?? (f.Name == "SalMessageBox" ? f.Controls.Find("pbOK", true).FirstOrDefault() : null)).FirstOrDefault(c => c != null);
 					if (k != null) Ui(() => ((Button)k).PerformClick());
 				}
 				catch (Exception) { }
@@ -95,7 +105,7 @@ namespace Pelsaria.ProFI.Fibu.Tests
 				if (!pr.WaitForExit(120000))
 				{
 					pr.Kill();
-					Assert.True(false, "Fibu.exe endet nicht");
+					Assert.Fail("Fibu.exe endet nicht");
 				}
 				return pr.ExitCode;
 			}
