@@ -18,14 +18,6 @@ namespace Pelsaria.ProFI.Fibu.Tests
 		static RibbonButton Knopf(string sName) =>
 			(RibbonButton)typeof(mdiMain).GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(FibuLauf.Main);
 
-		// on the program's thread once its start has finished (right after Starte, FibuLauf.Ui may still run on the test's thread)
-		static void Auf(Action a)
-		{
-			bool bFertig = false;
-			FibuLauf.UiAsync(() => { a(); bFertig = true; });
-			FibuLauf.Warte(() => bFertig, "Aufruf");
-		}
-
 		static T Fenster<T>(string sTitel) where T : Form
 		{
 			T f = null;
@@ -40,7 +32,7 @@ namespace Pelsaria.ProFI.Fibu.Tests
 		public void Knopf_einer_Registeraktion_oeffnet_ihr_Fenster_mit_den_Zeilen_ihrer_Tabelle()
 		{
 			FibuLauf.Starte();
-			Auf(() => Knopf("rbStapelVerwalten").PerformClick());
+			FibuLauf.Ui(() => Knopf("rbStapelVerwalten").PerformClick());
 			var f = Fenster<frmFiAktion>("Stapel verwalten");
 			Assert.Contains(Zeilen(f), z => z.Contains("Monatsbuchungen"));
 			Assert.Same(f, FibuLauf.Ui(() => (Control)fcGlobal_ListWindow.Window[ProFIConstants.AQ_APPID_STAPELVERWALTUNG].hWndFenster));
@@ -52,7 +44,7 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			TestDb.Sql("UPDATE fibu_konto SET c_name = 'Hauptkasse' WHERE i_konto = 1000");
 			TestDb.Sql("UPDATE fibu_konto SET c_name = 'Kunde Müller' WHERE i_konto = 10000");
 			FibuLauf.Starte();
-			Auf(() => Knopf("rbKontenstammSachkonten").PerformClick());
+			FibuLauf.Ui(() => Knopf("rbKontenstammSachkonten").PerformClick());
 			var z = Zeilen(Fenster<clsFi_Tabelle>("Änderungsprotokoll Kontenstamm: Sachkonten"));
 			Assert.Contains(z, s => s.Contains("Hauptkasse"));
 			Assert.DoesNotContain(z, s => s.Contains("Kunde Müller"));
@@ -65,7 +57,7 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			FibuLauf.Starte();
 			// no FIBU_PT_BANK: UMSG_Create deletes the right of 824
 			bool bStapel = true, bBank = true;
-			Auf(() =>
+			FibuLauf.Ui(() =>
 			{
 				bStapel = Knopf("rbStapelVerwalten").Enabled;
 				bBank = Knopf("rbBankverbindungenEigene").Enabled;
