@@ -10,6 +10,24 @@ namespace Pelsaria.ProFI.General
 		public SalString sSql = "";
 		public SalWindowHandle hWndAufrufer = SalWindowHandle.Null;
 
+		public clsFi_Tabelle()
+		{
+			Grid.CellDoubleClick += (s, e) => Melde(e.RowIndex);
+		}
+
+		// PM_RSNotify 17889 to the main window for the line picked: 422 "<booking no>;;<document no>" where the line has them, else 424 with its account
+		private void Melde(int nZeile)
+		{
+			if (nZeile < 0)
+				return;
+			string Wert(string sSpalte) => Grid.Columns.Contains(sSpalte) ? System.Convert.ToString(Grid.Rows[nZeile].Cells[sSpalte].Value) : "";
+			string sBuchung = Wert("Buchungsnr"), sBeleg = Wert("Beleg"), sKonto = Wert("Konto");
+			if (sBuchung != "" || sBeleg != "")
+				Sys.hWndMDI.SendMessage(17889, 422, ((SalString)(sBuchung + ";;" + sBeleg)).ToHandle());
+			else if (sKonto != "")
+				Sys.hWndMDI.SendMessage(17889, 424, ((SalString)sKonto).ToHandle());
+		}
+
 		public static T Oeffne<T>(T frm, Control owner, SalWindowHandle hWndAufrufer, SalString sTitel, string sSql) where T : clsFi_Tabelle
 		{
 			frm.Text = sTitel;

@@ -38,6 +38,10 @@ namespace Pelsaria.ProFI.General
 			rbModulOPos = Knopf(menu, "Offene Posten");
 			rbModulKore = Knopf(menu, "Kostenrechnung");
 			rbModulAnbu = Knopf(menu, "Anlagenbuchhaltung");
+			// the module buttons start their module through PM_Populate (cases 31, 30, 26)
+			rbModulOPos.Tag = new ClickEventData(ProFIConstants.AQ_GRPID_DIALOGBUCHEN, 31, 0);
+			rbModulKore.Tag = new ClickEventData(ProFIConstants.AQ_GRPID_DIALOGBUCHEN, 30, 0);
+			rbModulAnbu.Tag = new ClickEventData(ProFIConstants.AQ_GRPID_DIALOGBUCHEN, 26, 0);
 			rbModulRebu = Knopf(menu, "Rechnungseingangsbuch");
 			rbModulChefinfo = Knopf(menu, "Chefinfo");
 			rbModulAbi = Knopf(menu, "Aruba BI");
@@ -73,6 +77,7 @@ namespace Pelsaria.ProFI.General
 		// every ribbon item with a ClickEventData: caption from the action registry, enabled by the user's right, click sends its message
 		protected virtual void InitRibbonBar()
 		{
+			InitItems(RibbonApplicationMenu.Items);
 			foreach (RibbonTab rt in RibbonBar.Tabs)
 				foreach (RibbonGroup rg in rt.Groups)
 					InitItems(rg.Items);

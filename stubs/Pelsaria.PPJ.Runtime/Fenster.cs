@@ -32,7 +32,8 @@ namespace Pelsaria.PPJ.Runtime.Windows
 	public class SalApplication
 	{
 		public static SalApplication Current { get; private set; }
-		static bool bVisualStyles, bCompatible, bBeendet;
+		static bool bVisualStyles, bCompatible, bBeendet, bBeendenWartet;
+		static int nModal;
 		static ApplicationContext ctx;
 		static Form anker;
 		internal static readonly List<SalFormWindow> offene = new List<SalFormWindow>();
@@ -58,7 +59,8 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		public int Run(string[] args)
 		{
 			Current = this;
-			bBeendet = false;
+			bBeendet = bBeendenWartet = false;
+			nModal = 0;
 			offene.Clear();
 			SalContext.Stapel.Clear();
 			Nachrichten.ziele.Clear();
@@ -98,14 +100,37 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			}
 		}
 
+		// the quit goes to the loop that runs: while a dialog's or message box's loop runs, it waits until they have returned
 		internal static void Beenden()
 		{
 			bBeendet = true;
 			if (ctx == null)
 				return;
+			if (nModal > 0)
+			{
+				bBeendenWartet = true;
+				return;
+			}
 			ctx.MainForm = anker;
 			ctx.ExitThread();
 			ctx = null;
+		}
+
+		internal static T ModalSchleife<T>(Func<T> schleife)
+		{
+			nModal++;
+			try
+			{
+				return schleife();
+			}
+			finally
+			{
+				if (--nModal == 0 && bBeendenWartet)
+				{
+					bBeendenWartet = false;
+					anker.BeginInvoke((Action)Beenden);
+				}
+			}
 		}
 
 		internal static void Geschlossen(SalFormWindow f)
@@ -130,7 +155,8 @@ namespace Pelsaria.PPJ.Runtime.Windows
 
 	public class SalFormWindow : Form, ISalFenster
 	{
-		bool bErstellt, bZerstoeren;
+		bool bErstellt, bZerstoeren, bSchliesst;
+		SalNumber wSchliessen, lSchliessen;
 		bool ISalFenster.Erstellt { get => bErstellt; set => bErstellt = value; }
 		void ISalFenster.Ereignis(WindowActionsEventArgs e) => WindowActions?.Invoke(this, e);
 		void ISalFenster.Klasse(WindowActionsEventArgs e) => OnWindowActions(e);
@@ -158,7 +184,17 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		protected static new bool Modal(SalFormWindow form, Control owner)
 		{
 			Form of = owner as Form ?? owner?.FindForm();
-			return form.ShowDialog(of?.MdiParent ?? of) == DialogResult.OK;
+			return SalApplication.ModalSchleife(() => form.ShowDialog(of?.MdiParent ?? of)) == DialogResult.OK;
+		}
+
+		// SAM_Close 16 sent to a shown form closes it after its handlers (Close → OnFormClosing), unless they refuse
+		internal SalNumber Schliessen(SalNumber wParam, SalNumber lParam)
+		{
+			if (bSchliesst || !IsHandleCreated)
+				return Nachrichten.Zahl(Nachrichten.Senden(this, 16, wParam, lParam).Return);
+			(wSchliessen, lSchliessen) = (wParam, lParam);
+			Close();
+			return IsDisposed || !Visible;
 		}
 
 		// closes without SAM_Close
@@ -197,9 +233,18 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		{
 			if (!bZerstoeren)
 			{
-				object r = Nachrichten.Senden(this, 16, 0, 0).Return;
-				if (r != null && !Nachrichten.Zahl(r))
-					e.Cancel = true;
+				bSchliesst = true;
+				try
+				{
+					object r = Nachrichten.Senden(this, 16, wSchliessen, lSchliessen).Return;
+					if (r != null && !Nachrichten.Zahl(r))
+						e.Cancel = true;
+				}
+				finally
+				{
+					bSchliesst = false;
+					wSchliessen = lSchliessen = 0;
+				}
 			}
 			base.OnFormClosing(e);
 		}
@@ -220,6 +265,17 @@ namespace Pelsaria.PPJ.Runtime.Windows
 					SalApplication.Geschlossen(this);
 			}
 			base.Dispose(disposing);
+		}
+
+		// F1: SAM_Help 8220 to the window, wParam the window with the focus
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (keyData == Keys.F1)
+			{
+				SendMessage(8220, Sal.GetFocus().ToNumber(), 0);
+				return true;
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
 		}
 
 		protected override bool ProcessDialogKey(Keys keyData)

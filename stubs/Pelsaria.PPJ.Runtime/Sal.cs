@@ -1,7 +1,10 @@
 // Stand-in for the PPJ runtime (Gupta SQLWindows → .NET conversion runtime): SAL system variables (Sys), built-in functions (Sal), contexts and the message dispatch.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Pelsaria.PPJ.Runtime.Windows;
 
@@ -30,8 +33,12 @@ namespace Pelsaria.PPJ.Runtime
 		internal static bool bEnterZuTab;
 
 		public static bool ActiveXAutoErrorMode(bool bEin) => true;
-		// SalAppFind looks for another running instance; this stand-in runs one instance per process
-		public static bool AppFind(SalString sName, bool bAktivieren) => false;
+		// SalAppFind: another running process of the same program (Mono names a process by its .exe too); bAktivieren is not carried out
+		public static bool AppFind(SalString sName, bool bAktivieren)
+		{
+			int nIch = Process.GetCurrentProcess().Id;
+			return Process.GetProcessesByName(Path.GetFileNameWithoutExtension(sName)).Any(p => p.Id != nIch);
+		}
 		public static bool MapEnterToTab(bool bEin) { bEnterZuTab = bEin; return true; }
 		public static bool MessageBeep(SalNumber nTyp) { Console.Beep(); return true; }
 		public static SalNumber NumberMakeLong(SalNumber nLow, SalNumber nHigh) => ((long)nHigh << 16) | ((long)nLow & 0xFFFF);
@@ -64,10 +71,7 @@ namespace Pelsaria.PPJ.Runtime
 		public static SalNumber MessageBox(SalString sText, SalString sTitel, SalNumber nFlags)
 		{
 			using (var m = new SalMeldung(sText, sTitel, (int)nFlags & 7))
-			{
-				m.ShowDialog();
-				return m.nErgebnis;
-			}
+				return SalApplication.ModalSchleife(() => { m.ShowDialog(); return m.nErgebnis; });
 		}
 	}
 
@@ -167,7 +171,7 @@ namespace Pelsaria.PPJ.Runtime
 			for (Control x = c; x != null; x = x.Parent)
 				if (x.IsHandleCreated)
 				{
-					x.BeginInvoke((Action)(() => Senden(c, nMsg, w, l)));
+					x.BeginInvoke((Action)(() => ((SalWindowHandle)c).SendMessage(nMsg, w, l)));
 					return true;
 				}
 			return false;

@@ -245,7 +245,7 @@ namespace Pelsaria.PPJ.Runtime
 		}
 
 		public SalNumber SendMessage(int nMsg, SalNumber wParam = default(SalNumber), SalNumber lParam = default(SalNumber)) =>
-			c == null ? 0 : Nachrichten.Zahl(Nachrichten.Senden(c, nMsg, wParam, lParam).Return);
+			c == null ? 0 : nMsg == 16 && c is SalFormWindow f ? f.Schliessen(wParam, lParam) : Nachrichten.Zahl(Nachrichten.Senden(c, nMsg, wParam, lParam).Return);
 		public bool PostMessage(int nMsg, SalNumber wParam = default(SalNumber), SalNumber lParam = default(SalNumber)) =>
 			c != null && Nachrichten.Posten(c, nMsg, wParam, lParam);
 

@@ -39,6 +39,14 @@ namespace Pelsaria.ProFI.Fibu.Tests
 		}
 
 		[Fact]
+		public void Modulknopf_des_Anwendungsmenues_ruft_sein_Modul_auf()
+		{
+			FibuLauf.Starte();
+			FibuLauf.UiAsync(() => FibuLauf.Main.rbModulOPos.PerformClick());
+			Assert.Contains("Das Modul ist nicht eingerichtet: die Einstellung Modul_-1 nennt kein Programm.", FibuLauf.Antworte("pbOK"));
+		}
+
+		[Fact]
 		public void Aenderungsprotokoll_zeigt_die_Aenderungen_seiner_Tabelle()
 		{
 			TestDb.Sql("UPDATE fibu_konto SET c_name = 'Hauptkasse' WHERE i_konto = 1000");

@@ -1,6 +1,7 @@
-// Tests of the report and display fields (J3) through the running mdiMain: report tables, account sheet, GuV with its dialog.
+// Tests of the report and display fields (J3) through the running mdiMain: report tables and their drill-down, account sheet, GuV with its dialog.
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.ProFI.General;
@@ -59,6 +60,27 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			Sende(452);
 			z = Zeilen(Fenster<clsFi_Tabelle>("Summen- und Saldenliste nach Kontenklassen"));
 			Assert.Equal(0m, z.Sum(r => Convert.ToDecimal(r[3])));
+		}
+
+		static void Doppelklick(clsFi_Tabelle t, Func<object[], bool> zeile) => FibuLauf.UiAsync(() =>
+		{
+			int n = t.Grid.Rows.Cast<DataGridViewRow>().First(r => zeile(r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray())).Index;
+			typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(t.Grid, new object[] { new DataGridViewCellEventArgs(0, n) });
+		});
+
+		[Fact]
+		public void DoppelklickInEinerAuswertungOeffnetKontoblattOderBuchung()
+		{
+			FibuLauf.Starte();
+			Sende(451);
+			Doppelklick(Fenster<clsFi_Tabelle>("Summen- und Saldenliste"), r => Convert.ToInt32(r[0]) == 1000);
+			object[][] z = Zeilen(Fenster<clsFi_Tabelle>("Kontenblatt"));
+			Assert.NotEmpty(z);
+			Assert.All(z, r => Assert.Equal(1000, Convert.ToInt32(r[3])));
+			Sende(465);
+			Doppelklick(Fenster<clsFi_Tabelle>("Buchungsjournal"), r => (string)r[6] == "Zahlung Müller");
+			z = Zeilen(Fenster<frmFBeleg>());
+			Assert.Equal(TestDb.Wert("SELECT c_belegnr FROM fibu_belegzeile WHERE c_text = 'Zahlung Müller'"), Assert.Single(z)[1]);
 		}
 
 		[Fact]

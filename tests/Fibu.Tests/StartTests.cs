@@ -1,9 +1,10 @@
-// Tests of J1 (start), J2 (close), J9 (help) and the start-time question of option 38 through App's own start.
+// Tests of J1 (start), J2 (close, also through action 33 and from within a message), J9 (help, also by F1) and the start-time question of option 38 through App's own start.
 using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using C1.Win.C1Ribbon;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General;
@@ -36,20 +37,34 @@ namespace Pelsaria.ProFI.Fibu.Tests
 		}
 
 		[Fact]
-		public void Schliessen_fragt_mit_Option_10_und_speichert_das_Aussehen_fuer_den_naechsten_Start()
+		public void Schliessen_und_Aktion_33_fragen_mit_Option_10_und_speichern_das_Aussehen_fuer_den_naechsten_Start()
 		{
 			FibuLauf.Starte();
-			var rcNeu = new Rectangle(31, 42, 811, 633);
-			FibuLauf.Ui(() => FibuLauf.Main.Bounds = rcNeu);
-			FibuLauf.UiAsync(() => FibuLauf.Main.Close());
+			FibuLauf.UiAsync(() => FibuLauf.Main.SendMessage(16585, 33, 0));
 			Assert.Contains("Wollen Sie FIBU wirklich beenden?", FibuLauf.Antworte("pbNo"));
 			Assert.True(FibuLauf.Ui(() => FibuLauf.Main.Visible));
-			FibuLauf.UiAsync(() => FibuLauf.Main.Close());
+			var rcNeu = new Rectangle(31, 42, 811, 633);
+			FibuLauf.Ui(() => FibuLauf.Main.Bounds = rcNeu);
+			FibuLauf.UiAsync(() => FibuLauf.Main.SendMessage(16585, 33, 0));
 			FibuLauf.Antworte("pbYes");
+			FibuLauf.Warte(() => FibuLauf.Main == null, "Hauptfenster zu");
 			Assert.Equal(0, FibuLauf.Beende());
 			Assert.Equal(0, Convert.ToInt32(TestDb.Wert("SELECT si_aktiv FROM fibu_benutzer WHERE c_benutzer = 'demo'")));
 			FibuLauf.Starte();
 			Assert.Equal(rcNeu, FibuLauf.Ui(() => FibuLauf.Main.Bounds));
+		}
+
+		// das Hauptfenster wird zerstört, während eine Meldung noch läuft: Fibu endet, sobald ihre Schleife zurückkehrt
+		[Fact]
+		public void Hauptfenster_zerstoert_in_einer_Meldung_beendet_Fibu_nach_ihr()
+		{
+			FibuLauf.Starte();
+			FibuLauf.UiAsync(() => Basis.Int.MessageInfo("Meldung"));
+			FibuLauf.Warte(() => FibuLauf.Fenster().Any(f => f.Name == "SalMessageBox"), "Meldung");
+			FibuLauf.UiAsync(() => FibuLauf.Main.DestroyWindow());
+			FibuLauf.Warte(() => FibuLauf.Main == null, "Hauptfenster zerstört");
+			FibuLauf.Antworte("pbOK");
+			Assert.Equal(0, FibuLauf.Beende());
 		}
 
 		[Fact]
@@ -69,15 +84,30 @@ namespace Pelsaria.ProFI.Fibu.Tests
 				FibuLauf.Starte();
 				FibuLauf.Ui(() => FibuLauf.Main.SendMessage(8220, 1, 1));
 				Assert.Equal(Path.Combine(sWurzel, "21", "1"), (string)fcGlobal_NetHelp.LetzteAdresse);
-				FibuLauf.Ui(() => FibuLauf.Main.SendMessage(8220, 0, 0));
-				Assert.Equal(Path.Combine(sWurzel, "21", "2"), (string)fcGlobal_NetHelp.LetzteAdresse);
+				F1();
+				FibuLauf.Warte(() => fcGlobal_NetHelp.LetzteAdresse == Path.Combine(sWurzel, "21", "2"), "Hilfe durch F1");
 				FibuLauf.Warte(() => File.Exists(Path.Combine(sWurzel, "geoeffnet1")) && File.Exists(Path.Combine(sWurzel, "geoeffnet2")), "Hilfeseiten geöffnet", 20);
+				Basis.Int.Einstellungen["HilfeUrl"] = "";
+				F1();
+				Assert.Contains("Es ist keine Hilfe-Adresse eingerichtet.", FibuLauf.Antworte("pbOK"));
 			}
 			finally
 			{
 				Basis.Int.Einstellungen.Remove("HilfeUrl");
 				Directory.Delete(sWurzel, true);
 			}
+		}
+
+		// F1 im Suchfeld des Ribbons, wie Windows Forms die Taste vorverarbeitet
+		static void F1()
+		{
+			FibuLauf.UiAsync(() =>
+			{
+				var df = FibuLauf.Main.rdSuchFeld.dfSuche;
+				df.Focus();
+				var m = Message.Create(df.Handle, 0x100, (IntPtr)Keys.F1, IntPtr.Zero);
+				df.PreProcessMessage(ref m);
+			});
 		}
 
 		[Fact]

@@ -39,9 +39,10 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			}
 		}
 
-		// Mono's Invoke may run on the caller's thread; BeginInvoke always goes through the program's message loop.
-		public static void Ui(Action a) => Main.EndInvoke(Main.BeginInvoke(a));
-		public static T Ui<T>(Func<T> f) => (T)Main.EndInvoke(Main.BeginInvoke(f));
+		// Mono's Invoke may run on the caller's thread; BeginInvoke always goes through the program's message loop (through another open window once the main window is closed).
+		static Form Ziel => Main != null && !Main.IsDisposed ? Main : Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.IsHandleCreated) ?? Main;
+		public static void Ui(Action a) => Ui<object>(() => { a(); return null; });
+		public static T Ui<T>(Func<T> f) { Form z = Ziel; return (T)z.EndInvoke(z.BeginInvoke(f)); }
 		public static void UiAsync(Action a) => Main.BeginInvoke(a);
 
 		public static Form[] Fenster() => Ui(() => Application.OpenForms.Cast<Form>().ToArray());
@@ -58,13 +59,14 @@ namespace Pelsaria.ProFI.Fibu.Tests
 		{
 			Control k = null;
 			Warte(() => (k = Fenster().Select(f => f.Controls.Find(sKnopf, true).FirstOrDefault()).FirstOrDefault(c => c != null && c.Visible)) != null, sKnopf);
-			string sText = Ui(() => string.Join("\n", k.FindForm().Controls.Cast<Control>().Select(c => c.Text)));
+			Form f = Ui(() => k.FindForm());
+			string sText = Ui(() => string.Join("\n", f.Controls.Cast<Control>().Select(c => c.Text)));
 			Ui(() => ((Button)k).PerformClick());
-			// bis das Fenster des Knopfes zu ist (ein Dialog, der die Eingabe ablehnt, bleibt offen)
+			// bis das Fenster des Knopfes zu und seine modale Schleife beendet ist (ein Dialog, der die Eingabe ablehnt, bleibt offen)
 			var ende = DateTime.Now.AddSeconds(5);
 			try
 			{
-				while (DateTime.Now < ende && Ui(() => !k.IsDisposed && k.Visible && k.FindForm()?.Visible == true))
+				while (DateTime.Now < ende && Ui(() => !f.IsDisposed && (f.Visible || f.Modal)))
 					Thread.Sleep(50);
 			}
 			catch (Exception) { }	// das Hauptfenster selbst ist zu

@@ -30,7 +30,7 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			Pelsaria.PPJ.Runtime.Sql.Sql.Schliessen();
 			NpgsqlConnection.ClearAllPools();
 			var b = new NpgsqlConnectionStringBuilder(Verbindung);
-			Sql("SELECT pg_terminate_backend(pid) FROM pg_stat_activity WHERE datname = current_database() AND pid <> pg_backend_pid()");
+			Sql("SELECT pg_terminate_backend(pid) FROM pg_stat_activity WHERE datname = current_database() AND usename = current_user AND pid <> pg_backend_pid()");
 			var p = new ProcessStartInfo("psql", $"-q -h {b.Host} -p {b.Port} -U {b.Username} -d {b.Database} -v ON_ERROR_STOP=1 -f db/fibu.sql")
 				{ WorkingDirectory = Wurzel, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
 			p.EnvironmentVariables["PGPASSWORD"] = b.Password;
