@@ -267,10 +267,10 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			base.Dispose(disposing);
 		}
 
-		// F1: SAM_Help 8220 to the window, wParam the window with the focus
+		// F1: SAM_Help 8220 to the top-level window (an MDI child's key goes on to its MDI window), wParam the window with the focus
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-			if (keyData == Keys.F1)
+			if (keyData == Keys.F1 && !IsMdiChild)
 			{
 				SendMessage(8220, Sal.GetFocus().ToNumber(), 0);
 				return true;
