@@ -32,7 +32,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 	public class SalApplication
 	{
 		public static SalApplication Current { get; private set; }
-		static bool bVisualStyles, bCompatible, bBeendet, bBeendenWartet;
+		static bool bVisualStyles, bCompatible, bBeendet;
 		static int nModal;
 		static ApplicationContext ctx;
 		static Form anker;
@@ -59,7 +59,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 		public int Run(string[] args)
 		{
 			Current = this;
-			bBeendet = bBeendenWartet = false;
+			bBeendet = false;
 			nModal = 0;
 			offene.Clear();
 			SalContext.Stapel.Clear();
@@ -107,10 +107,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			if (ctx == null)
 				return;
 			if (nModal > 0)
-			{
-				bBeendenWartet = true;
 				return;
-			}
 			ctx.MainForm = anker;
 			ctx.ExitThread();
 			ctx = null;
@@ -125,11 +122,9 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			}
 			finally
 			{
-				if (--nModal == 0 && bBeendenWartet)
-				{
-					bBeendenWartet = false;
+				// a quit that waited for the loops (Beenden leaves ctx set until it has ended the loop)
+				if (--nModal == 0 && bBeendet && ctx != null)
 					anker.BeginInvoke((Action)Beenden);
-				}
 			}
 		}
 
