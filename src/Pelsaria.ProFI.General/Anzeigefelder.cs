@@ -47,8 +47,8 @@ namespace Pelsaria.ProFI.General
 					dtVon = dtBis = dtJahr.AddYears(1).AddDays(-1);
 					break;
 				case 496:
-					dtVon = dtJahr;
 					dtBis = dtMonat.AddDays(-1);
+					dtVon = new DateTime(dtMonat.AddDays(-1).Year, 1, 1);
 					break;
 				case 408:
 					dtVon = dtBis = dtJahr;

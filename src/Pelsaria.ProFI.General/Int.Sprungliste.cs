@@ -1,8 +1,10 @@
-// General.Int part: jump-list actions handed to a running Fibu of the same user over a loopback TCP port chosen per user.
+// General.Int part: jump-list actions handed to a running Fibu of the same user over a loopback TCP port chosen per user, with a key that only the user can read.
 using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -14,6 +16,10 @@ namespace Pelsaria.ProFI.General
 	{
 		private static TcpListener hSprunglisteHoerer;
 		private static Form hSprunglisteMain;
+		private static string sSprunglisteSchluessel;
+
+		[DllImport("libc", SetLastError = true)]
+		private static extern int chmod(string sPfad, int nModus);
 
 		private static int SprunglistePort(Basis.Enums.Module nModul)
 		{
@@ -23,6 +29,29 @@ namespace Pelsaria.ProFI.General
 				n = (n * 31 + c) & 0xFFFFFF;
 			}
 			return 20000 + n % 10000;
+		}
+
+		// The listener's key, in a folder that only the user may open: a caller shows with it that it runs as this user
+		private static string SprunglisteSchluesseldatei(Basis.Enums.Module nModul)
+		{
+			return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "ProFI", "sprungliste_" + nModul);
+		}
+
+		private static void SprunglisteSchluesselSchreiben(Basis.Enums.Module nModul)
+		{
+			string sDatei = SprunglisteSchluesseldatei(nModul);
+			byte[] b = new byte[32];
+			Directory.CreateDirectory(Path.GetDirectoryName(sDatei));
+			if (Environment.OSVersion.Platform == PlatformID.Unix && chmod(Path.GetDirectoryName(sDatei), 448) != 0)	// 0700
+			{
+				throw new UnauthorizedAccessException(sDatei);
+			}
+			using (RandomNumberGenerator r = RandomNumberGenerator.Create())
+			{
+				r.GetBytes(b);
+			}
+			sSprunglisteSchluessel = Convert.ToBase64String(b);
+			File.WriteAllText(sDatei, sSprunglisteSchluessel);
 		}
 
 		// JUMPLIST=<action>[+<arg>]: true where a running instance took the action
@@ -40,11 +69,11 @@ namespace Pelsaria.ProFI.General
 					c.Connect(IPAddress.Loopback, SprunglistePort(nModul));
 					c.ReceiveTimeout = 10000;
 					StreamWriter w = new StreamWriter(c.GetStream()) { AutoFlush = true };
-					w.WriteLine(Environment.UserName + "\t" + sAktion.Substring(9));
+					w.WriteLine(File.ReadAllText(SprunglisteSchluesseldatei(nModul)) + "\t" + sAktion.Substring(9));
 					return new StreamReader(c.GetStream()).ReadLine() == "OK";
 				}
 			}
-			catch (Exception e) when (e is SocketException || e is IOException)
+			catch (Exception e) when (e is SocketException || e is IOException || e is UnauthorizedAccessException)
 			{
 				return false;
 			}
@@ -62,9 +91,11 @@ namespace Pelsaria.ProFI.General
 			try
 			{
 				l.Start();
+				SprunglisteSchluesselSchreiben(Basis.Enums.Module.Fibu);
 			}
-			catch (SocketException)
+			catch (Exception e) when (e is SocketException || e is IOException || e is UnauthorizedAccessException)
 			{
+				l.Stop();
 				return;
 			}
 			hSprunglisteHoerer = l;
@@ -82,7 +113,7 @@ namespace Pelsaria.ProFI.General
 						c.ReceiveTimeout = 10000;
 						string[] sa = (new StreamReader(c.GetStream()).ReadLine() ?? "").Split('\t');
 						Form f = hSprunglisteMain;
-						bool bOk = sa.Length == 2 && sa[0] == Environment.UserName && f != null && !f.IsDisposed && f.IsHandleCreated;
+						bool bOk = sa.Length == 2 && sa[0] == sSprunglisteSchluessel && f != null && !f.IsDisposed && f.IsHandleCreated;
 						if (bOk)
 						{
 							f.BeginInvoke(new Action(() => SprunglisteOeffnen(f, sa[1])));

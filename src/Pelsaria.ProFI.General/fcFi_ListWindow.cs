@@ -224,6 +224,7 @@ namespace Pelsaria.ProFI.General
 				// lParam from SetStapelsuchePara: "<window>~<1: due only>~<batch, 0: all>"
 				sPara = SalString.FromHandle(lParam, false);
 				sPara.Tokenize("", "~", saPara);
+				hWndAufrufer = saPara[0].ToNumber().ToWindowHandle();
 				sSql = sSql + (saPara[1] == "1" ? " AND s.d_beleg <= current_date" : "")
 					+ (saPara[2].ToNumber() != 0 ? " AND s.i_stapel_refid = " + (string)Basis.Int.SqlFormatNumber(saPara[2].ToNumber(), 0) : "") + " ORDER BY s.d_beleg";
 			}

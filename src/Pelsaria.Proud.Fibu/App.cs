@@ -245,21 +245,23 @@ namespace Pelsaria.ProFI.Fibu
                menuItem_Belegnummer.MenuActions += menuItem_Belegnummer_MenuActions;
                menuItem_Buchungsnummer.Text = INT.NLSTranslate("Buchungsnummer");
                menuItem_Buchungsnummer.MenuActions += menuItem_Buchungsnummer_MenuActions;
-               MenuItems.Add(menuItem_Zusatz);
-               MenuItems.Add(menuItem_Zusatz_1);
-               MenuItems.Add(menuItem_Zusatz_2);
-               MenuItems.Add(menuItem_Zusatz_3);
-               MenuItems.Add(menuItem_Zusatz_4);
-               MenuItems.Add(menuItem_Zusatz_5);
-               MenuItems.Add(menuItem_Zusatz_6);
-               MenuItems.Add(menuItem_Zusatz_7);
-               MenuItems.Add(menuItem_Zusatz_8);
-               MenuItems.Add(menuItem_Zusatz_9);
-               MenuItems.Add(menuItem_Zusatz_10);
-               MenuItems.Add(menuItem_Zusatz_11);
-               MenuItems.Add(menuItem_Zusatz_12);
-               MenuItems.Add(menuItem_Zusatz_13);
-               MenuItems.Add(menuItem_Zusatz_14);
+               MenuItems.Add(popupMenu_Belegzusätze);
+               popupMenu_Belegzusätze.EnabledWhen += popupMenu_Belegzusätze_EnabledWhen;
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_1);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_2);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_3);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_4);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_5);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_6);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_7);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_8);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_9);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_10);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_11);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_12);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_13);
+               popupMenu_Belegzusätze.MenuItems.Add(menuItem_Zusatz_14);
                menuSeparator7.Visible = false;
                menuItem_Zusatz.Text = "Zusatz 1";
                menuItem_Zusatz.EnabledWhen += menuItem_Zusatz_EnabledWhen;
@@ -382,7 +384,7 @@ namespace Pelsaria.ProFI.Fibu
             private SalNumber menuItem_Zusatz_1_MenuActions()
             {
                hWndItem.SendMessage(16740, NumberMakeLong(32, 5), INT.NLSStrReplaceX(INT.NLSTranslate("Su&che ##1:"), FreieWerte._isaName[2]).ToHandle());
-               return 1;
+               return 0;
             }
 
             private bool menuItem_Zusatz_2_EnabledWhen()

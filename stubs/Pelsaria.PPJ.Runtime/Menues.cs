@@ -48,6 +48,7 @@ namespace Pelsaria.PPJ.Runtime.Windows
 	{
 		public SalMenuItemCollection MenuItems { get; } = new SalMenuItemCollection();
 		public string StatusText { get; set; }
+		public event SalMenuEnabledWhenHandler EnabledWhen;
 		internal readonly List<(SalMenuItemBase, ToolStripItem)> paare = new List<(SalMenuItemBase, ToolStripItem)>();
 		bool bInitialisiert;
 		ContextMenuStrip menue;
@@ -64,21 +65,16 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			}
 		}
 
-		// a nested popup: a submenu with its text, else its items in line
+		// a nested popup: a submenu with its text, else its items in line; its EnabledWhen runs before those of its items
 		internal override void Einfuegen(ToolStripItemCollection ziel, SalPopupMenu wurzel)
 		{
 			Initialisieren();
-			if (string.IsNullOrEmpty(Text))
-			{
-				foreach (SalMenuItemBase m in MenuItems)
-					m.Einfuegen(ziel, wurzel);
-				return;
-			}
-			var mi = new ToolStripMenuItem(Text);
-			foreach (SalMenuItemBase m in MenuItems)
-				m.Einfuegen(mi.DropDownItems, wurzel);
-			ziel.Add(mi);
+			var mi = string.IsNullOrEmpty(Text) ? null : new ToolStripMenuItem(Text);
 			wurzel.paare.Add((this, mi));
+			foreach (SalMenuItemBase m in MenuItems)
+				m.Einfuegen(mi?.DropDownItems ?? ziel, wurzel);
+			if (mi != null)
+				ziel.Add(mi);
 		}
 
 		// shows the menu for the control `item` (Sys.hWndItem in the MenuActions)
@@ -103,8 +99,12 @@ namespace Pelsaria.PPJ.Runtime.Windows
 			foreach (var (m, _) in paare)
 				if (m is SalMenuItem mi)
 					aktiv[m] = mi.Aktiv();
+				else if (m is SalPopupMenu pm)
+					aktiv[m] = pm.EnabledWhen == null || pm.EnabledWhen();
 			foreach (var (m, t) in paare)
 			{
+				if (t == null)
+					continue;
 				if (!(t is ToolStripSeparator))
 					t.Text = m.Text;
 				t.Available = m.Visible;

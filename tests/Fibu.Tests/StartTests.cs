@@ -118,6 +118,7 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			FibuLauf.Starte();
 			Assert.Contains("Es sind fällige Stapelbuchungen vorhanden.", FibuLauf.Antworte("pbYes"));
 			FibuLauf.Warte(() => FibuLauf.Fenster().Any(f => FibuLauf.Ui(() => f.Text) == "Fällige Stapelbuchungen"), "Fällige Stapelbuchungen");
+			Assert.False(FibuLauf.Ui(() => (bool)fcGlobal_ListWindow.Window[495].hWndAufrufer), "Aufrufer aus SetStapelsuchePara: keiner");
 		}
 	}
 }

@@ -83,6 +83,10 @@ namespace Pelsaria.ProFI.Fibu.Tests
 			FibuLauf.Starte();
 			Assert.Equal("Projekt", (string)fcFi_GlobalerBeleg.Statics.FreieWerte._isaName[1]);
 			Assert.Equal(0, (int)(fcFi_GlobalerBeleg.Statics.FreieWerte._inaFlags[2] & 1));
+			// das Suchmenü liest die freien Werte beim Öffnen neu
+			TestDb.Sql("UPDATE fibu_freiwert SET si_flags = 1 WHERE si_index = 2");
+			FibuLauf.Ui(() => FibuLauf.Main.rdSuchFeld.pbMenü.PerformClick());
+			FibuLauf.Warte(() => (fcFi_GlobalerBeleg.Statics.FreieWerte._inaFlags[2] & 1) != 0, "Kostenstelle im Suchmenü", 10);
 			Suche(16, "Nord");
 			var frm = FibuLauf.Finde<frmFBeleg>();
 			Assert.Equal(1, Zeilen(frm));
