@@ -48,7 +48,7 @@ namespace Pelsaria.ProFI.General
 					break;
 				case 496:
 					dtBis = dtMonat.AddDays(-1);
-					dtVon = new DateTime(dtMonat.AddDays(-1).Year, 1, 1);
+					dtVon = new DateTime(((DateTime)dtBis).Year, 1, 1);
 					break;
 				case 408:
 					dtVon = dtBis = dtJahr;

@@ -39,10 +39,10 @@ namespace Pelsaria.ProFI.General
 
 		private static void SprunglisteSchluesselSchreiben(Basis.Enums.Module nModul)
 		{
-			string sDatei = SprunglisteSchluesseldatei(nModul);
+			string sDatei = SprunglisteSchluesseldatei(nModul), sVerzeichnis = Path.GetDirectoryName(sDatei);
 			byte[] b = new byte[32];
-			Directory.CreateDirectory(Path.GetDirectoryName(sDatei));
-			if (Environment.OSVersion.Platform == PlatformID.Unix && chmod(Path.GetDirectoryName(sDatei), 448) != 0)	// 0700
+			Directory.CreateDirectory(sVerzeichnis);
+			if (Environment.OSVersion.Platform == PlatformID.Unix && chmod(sVerzeichnis, 448) != 0)	// 0700
 			{
 				throw new UnauthorizedAccessException(sDatei);
 			}
