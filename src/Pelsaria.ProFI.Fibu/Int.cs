@@ -82,7 +82,7 @@ namespace Pelsaria.ProFI.Fibu
 							General.Var.Statics.gbFi_HinweisAbbruch = 0;
 							locals.Hinweis.Init(Basis.Int.NLSTranslate("Stapel-Überprüfung"), Basis.Int.NLSTranslate("Stapel-Überprüfung"), Basis.Int.NLSTranslate("Soll die Stapel-Überprüfung abgebrochen werden?"));
 							locals.Hinweis.bEigen = 0;
-							locals.Protokoll.Init("Stapel-Protokolldatei", Basis.Var.Statics.gsFirmaVerzeichnis + Basis.Int.FileStrAsFileNameX("fi_dstap_" + Basis.Int.UserWithoutDomainname((string) Basis.Var.Statics.gsFibuBenutzer)) + ".txt");
+							locals.Protokoll.Init("Stapel-Protokolldatei", Basis.Var.Statics.gsFirmaVerzeichnis + Basis.Int.FileStrAsFileNameX("fi_dstap_" + Basis.Int.UserWithoutDomainname(Basis.Var.Statics.gsFibuBenutzer)) + ".txt");
 							locals.SqlStapel[1].Connect();
 							locals.SqlStapel[2].Connect();
 							locals.SqlStapel[3].Connect();
@@ -91,7 +91,7 @@ namespace Pelsaria.ProFI.Fibu
 							locals.Stapel.Connect2();
 							SalBoolean bGesperrt = locals.StapArt.Sperre(Basis.Var.Statics.ghSqlFind, locals.nGefundenerStapel);
 							if(locals.Protokoll.Open())
-								locals.Protokoll.WriteStartProtokoll((string) Basis.Var.Statics.gsFirmRefID, locals.StapArt.nRefID.ToString(), (string) locals.StapArt.sName);
+								locals.Protokoll.WriteStartProtokoll(Basis.Var.Statics.gsFirmRefID, locals.StapArt.nRefID.ToString(), locals.StapArt.sName);
 							if(bGesperrt)
 							{
 								if(locals.StapArt.IsAnbuAutomatik())
@@ -138,7 +138,7 @@ namespace Pelsaria.ProFI.Fibu
 										+ "\r\n" + "		ORDER BY c_urbelegid DESC"
 										+ "\r\n" + "		INTO :StapArt.sBelegNr ";
 
-									if(!(locals.SqlStapel[1].hSql.PrepareAndExecute((string) locals.SqlStapel[1].sSql, (SalSqlHandle hSql) => {return locals.SqlStapel[1].Error();}) && locals.SqlStapel[1].hSql.FetchNext(ref Basis.Var.Statics.gnSqlFetch, (SalSqlHandle hSql) => {return locals.SqlStapel[1].Error();})))
+									if(!(locals.SqlStapel[1].hSql.PrepareAndExecute(locals.SqlStapel[1].sSql, (SalSqlHandle hSql) => {return locals.SqlStapel[1].Error();}) && locals.SqlStapel[1].hSql.FetchNext(ref Basis.Var.Statics.gnSqlFetch, (SalSqlHandle hSql) => {return locals.SqlStapel[1].Error();})))
 										locals.StapArt.sBelegNr = "";
 
 									if(locals.StapArt.bAutomatik == 2)
@@ -155,7 +155,7 @@ namespace Pelsaria.ProFI.Fibu
 											locals.SqlStapel[1].sSql = "UPDATE an19_einstellung"
 												+ "\r\n" + "		SET d_letzte_kalk = " + Basis.Int.SqlFormatDate(locals.StapArt.dtLetzteKalk)
 												+ "\r\n" + "		WHERE  i_firmid =  " + Basis.Var.Statics.gsFirmRefID;
-											if(locals.SqlStapel[1].hSql.PrepareAndExecute((string) locals.SqlStapel[1].sSql, (SalSqlHandle hSql) => {return locals.SqlStapel[1].Error();}))
+											if(locals.SqlStapel[1].hSql.PrepareAndExecute(locals.SqlStapel[1].sSql, (SalSqlHandle hSql) => {return locals.SqlStapel[1].Error();}))
 											{
 												if(locals.StapArt.Löschen(locals.SqlStapel[1].hSql, locals.nGefundenerStapel) == false || Basis.Int.GlobalSqlCommit(locals.SqlStapel[1].hSql) == false)
 												{
@@ -181,7 +181,7 @@ namespace Pelsaria.ProFI.Fibu
 												locals.SqlStapel[1].sSql = "SELECT si_abschluss FROM an19_einstellung"
 													+ "\r\n" + "		INTO :nAbschluß"
 													+ "\r\n" + "		WHERE  i_firmid =  " + Basis.Var.Statics.gsFirmRefID;
-												if(locals.SqlStapel[1].hSql.PrepareAndExecute((string) locals.SqlStapel[1].sSql, (SalSqlHandle hSql) => {return locals.SqlStapel[1].Error();}) && locals.SqlStapel[1].hSql.FetchNext(ref Basis.Var.Statics.gnSqlFetch, (SalSqlHandle hSql) => {return locals.SqlStapel[1].Error();}))
+												if(locals.SqlStapel[1].hSql.PrepareAndExecute(locals.SqlStapel[1].sSql, (SalSqlHandle hSql) => {return locals.SqlStapel[1].Error();}) && locals.SqlStapel[1].hSql.FetchNext(ref Basis.Var.Statics.gnSqlFetch, (SalSqlHandle hSql) => {return locals.SqlStapel[1].Error();}))
 												{
 													if(!(locals.nAbschluß & 4))
 													{
@@ -192,13 +192,13 @@ namespace Pelsaria.ProFI.Fibu
 														locals.SqlStapel[1].sSql = "UPDATE an19_einstellung"
 															+ "\r\n" + "		SET si_abschluss = " + Basis.Int.SqlFormatNumber(locals.nAbschluß)
 															+ "\r\n" + "		WHERE  i_firmid =  " + Basis.Var.Statics.gsFirmRefID;
-														if(locals.SqlStapel[1].hSql.PrepareAndExecute((string) locals.SqlStapel[1].sSql, (SalSqlHandle hSql) => {return locals.SqlStapel[1].Error();}) == false)
+														if(locals.SqlStapel[1].hSql.PrepareAndExecute(locals.SqlStapel[1].sSql, (SalSqlHandle hSql) => {return locals.SqlStapel[1].Error();}) == false)
 															locals.Protokoll.WriteLine(Basis.Int.NLSTranslate("Die Anbu kann nicht informiert werden."));
-									              	} // if
+													} // if
 												}
 												else
 													locals.Protokoll.WriteLine(Basis.Int.NLSTranslate("Die Anbu kann nicht informiert werden."));
-							              	} // if
+											} // if
 										} // if
 
 										if(!locals.StapArt.Freigabe(Basis.Var.Statics.ghSqlFind, locals.nGefundenerStapel, locals.StapArt.sBelegNr))
@@ -222,7 +222,7 @@ namespace Pelsaria.ProFI.Fibu
 							locals.SqlStapel[2].Disconnect();
 							locals.SqlStapel[3].Disconnect();
 							locals.SqlStapel[4].Disconnect();
-							locals.Protokoll.WriteEndeProtokoll((string) Basis.Var.Statics.gsFirmRefID, locals.StapArt.nRefID.ToString(), (string) locals.StapArt.sName);
+							locals.Protokoll.WriteEndeProtokoll(Basis.Var.Statics.gsFirmRefID, locals.StapArt.nRefID.ToString(), locals.StapArt.sName);
 							locals.Protokoll.Close();
 							locals.Hinweis.Ende();
 						} // if
