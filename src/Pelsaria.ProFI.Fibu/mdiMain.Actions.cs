@@ -2,7 +2,6 @@ using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General;
-using Pelsaria.ProFI.Fibu;
 
 namespace Pelsaria.ProFI.Fibu
 {
@@ -11,7 +10,7 @@ namespace Pelsaria.ProFI.Fibu
 		private void mdiMain_OnPM_CheckRecht(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			e.Return = (SalNumber)(AktionIstZulässig(Sys.wParam));
+			e.Return = (SalNumber)AktionIstZulässig(Sys.wParam);
 		}
 
 		private void mdiMain_OnPM_RSNotify(object sender, WindowActionsEventArgs e)
@@ -19,15 +18,15 @@ namespace Pelsaria.ProFI.Fibu
 			SalArray<SalString> u = new SalArray<SalString>();
 
 			e.Handled = true;
-			switch (((int)Sys.wParam))
+			switch ((int)Sys.wParam)
 			{
 				case 424:  // Kontensuche
-						if (!((fcGlobal_ListWindow)(Pelsaria.ProFI.General.Var.Statics.gFibuListWindow)).Recht(Sys.wParam))
+						if (!General.Var.Statics.gFibuListWindow.Recht(Sys.wParam))
 						{
 							break;
 						}
 						sDummy = SalString.FromHandle(Sys.lParam, false);
-						((SalDataField)(PMKonto)).SendMessage(16702, Sal.WindowHandleToNumber(((SalWindowHandle)(this))), sDummy.ToNumber());
+						PMKonto.SendMessage(16702, Sal.WindowHandleToNumber(this), sDummy.ToNumber());
 					break;
 
 				case 413: case 415: case 417:  // Schlüsselsuche
@@ -35,19 +34,19 @@ namespace Pelsaria.ProFI.Fibu
 					break;
 
 				case 422:  // Belegsuche
-						if (!((fcGlobal_ListWindow)(Pelsaria.ProFI.General.Var.Statics.gFibuListWindow)).Recht(Sys.wParam))
+						if (!General.Var.Statics.gFibuListWindow.Recht(Sys.wParam))
 						{
 							break;
 						}
 						SalString.FromHandle(Sys.lParam, false).Tokenize("", ";", u);
-						if ((u[2]) == ("")) {
-							if ((u[0]) != "") {
+						if (u[2] == "") {
+							if (u[0] != "") {
 								frmFBeleg.CreateWindow(this, 5, u[0]);
 							} else {
 								Pelsaria.ProFI.Basis.Int.MessageCancel(Pelsaria.ProFI.Basis.Int.NLSTranslate("Sie habe keine gültige Buchungsnummer gewählt."));
 							}
 						} else {
-							if ((u[2]) != "") {
+							if (u[2] != "") {
 								frmFBeleg.CreateWindow(this, 4, u[2]);
 							} else {
 								Pelsaria.ProFI.Basis.Int.MessageCancel(Pelsaria.ProFI.Basis.Int.NLSTranslate("Sie habe keine gültige Belegnummer gewählt."));
@@ -60,7 +59,7 @@ namespace Pelsaria.ProFI.Fibu
 					break;
 
 				case 465:  // Kontoinhaberabfrage
-						if (!((fcGlobal_ListWindow)(Pelsaria.ProFI.General.Var.Statics.gFibuListWindow)).Recht(Sys.wParam))
+						if (!General.Var.Statics.gFibuListWindow.Recht(Sys.wParam))
 						{
 							break;
 						}
@@ -68,7 +67,7 @@ namespace Pelsaria.ProFI.Fibu
 					break;
 
 				case 457:  // UmsatzTax Prozess für AW beschleunigen
-						((SalDataField)(Steuerart)).SendMessage(8198, 0, 0);
+						Steuerart.SendMessage(8198, 0, 0);
 					break;
 
 				case 458:  // UmsatzTax Prozess für AW beschleunigen
@@ -84,13 +83,13 @@ namespace Pelsaria.ProFI.Fibu
 		private void mdiMain_OnPMFi_Aktion(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			if (((fcGlobal_ListWindow)(Pelsaria.ProFI.General.Var.Statics.gFibuListWindow)).IsAktion(Sys.wParam))
+			if (General.Var.Statics.gFibuListWindow.IsAktion(Sys.wParam))
 			{
-				((fcGlobal_ListWindow)(Pelsaria.ProFI.General.Var.Statics.gFibuListWindow)).Open(Sys.wParam, ((SalWindowHandle)(this)), Sys.lParam);
+				General.Var.Statics.gFibuListWindow.Open(Sys.wParam, this, Sys.lParam);
 			} 
 			else 
 			{
-				switch (((int)Sys.wParam))
+				switch ((int)Sys.wParam)
 				{
 					case 492://S.B.DTAUS - keine akt. Auswertung
 					case 820: case 821: case 822: case 823: case 824: case 825: case 826: case 827: case 828: case 829: case 830: case 831: case 832: case 833: case 834: case 835: case 836: case 837: case 838: case 839:
@@ -102,11 +101,11 @@ namespace Pelsaria.ProFI.Fibu
 						break;
 
 					case 462:  // Jahresabschluß
-							((SalDataField)(dfRSAZR)).SendMessage(8198, 0, 0);
+							dfRSAZR.SendMessage(8198, 0, 0);
 						break;
 
 					case 465:  // Jahresabgrenzung
-							((SalDataField)(dfFiBuJo)).SendMessage(8198, 0, 0);
+							dfFiBuJo.SendMessage(8198, 0, 0);
 						break;
 
 					case 423:  // Taschenbasis aufrufen
@@ -116,28 +115,28 @@ namespace Pelsaria.ProFI.Fibu
 						break;
 
 					case 424:  // Kontenblatt
-							((SalDataField)(Kontenblatt)).SendMessage(8198, 424, Sys.lParam);
+							Kontenblatt.SendMessage(8198, 424, Sys.lParam);
 						break;
 
 					case 425:  // Kontenblatt Abschluß
-							((SalDataField)(KontoBeDat)).SendMessage(8198, 425, Sys.lParam);
+							KontoBeDat.SendMessage(8198, 425, Sys.lParam);
 						break;
 
 					case 426:  // Kontenblatt Allgemein
-							((SalDataField)(KontoBuDat)).SendMessage(8198, 426, Sys.lParam);
+							KontoBuDat.SendMessage(8198, 426, Sys.lParam);
 						break;
 
 					case 427:  // Kontenblatt 13.Periode
-							((SalDataField)(Konto13Per)).SendMessage(8198, 427, Sys.lParam);
+							Konto13Per.SendMessage(8198, 427, Sys.lParam);
 						break;
 
 					case 428:  // Kontenblatt
-							((SalDataField)(KontoPeriode)).SendMessage(8198, 428, Sys.lParam);
+							KontoPeriode.SendMessage(8198, 428, Sys.lParam);
 						break;
 
 					case 436:  // S.B.Steutertabelle
-							((SalDataField)(Steuertabelle)).SendMessage(8198, 0, 0);
-							((SalDataField)(Steuertabelle)).SendMessage(16687, 0, Sys.lParam);
+							Steuertabelle.SendMessage(8198, 0, 0);
+							Steuertabelle.SendMessage(16687, 0, Sys.lParam);
 						break;
 
 					case 438:  // Einmalbuchungskartei
@@ -151,32 +150,32 @@ namespace Pelsaria.ProFI.Fibu
 						break;
 
 					case 464:  // Kontenplan Sachkonto
-							((SalDataField)(dfFiKtoPlan)).SendMessage(8198, 0, 0);
+							dfFiKtoPlan.SendMessage(8198, 0, 0);
 						break;
 
 					case 451:  // SuSa Drillingreißer
-							((SalDataField)(dfFiSuSa)).SendMessage(8198, 0, 0);
+							dfFiSuSa.SendMessage(8198, 0, 0);
 						break;
 
 					case 452:  // SuSa Meldungsabschluß
-							((SalDataField)(dfFiSuSa)).SendMessage(8198, 0, 1);
+							dfFiSuSa.SendMessage(8198, 0, 1);
 						break;
 
 					case 453:  // HauptBuch HauptAbschluß
-							((SalDataField)(dfFiHauptAbschluß)).SendMessage(8198, 0, 0);
+							dfFiHauptAbschluß.SendMessage(8198, 0, 0);
 						break;
 
 					case 454:  // Statistik Verkehrszahlen neu aufbauen
-							((SalDataField)(dfFiVerkehr)).SendMessage(8198, 0, 0);
+							dfFiVerkehr.SendMessage(8198, 0, 0);
 						break;
 
 					case 455:  // Hauptbuch Sachkontendatensätze reorganisieren
 						Sal.WaitCursor(true);
-						if ((bool)(Pelsaria.ProFI.General.Int.FiConnect(ref hSqlReorg)))
+						if (General.Int.FiConnect(ref hSqlReorg))
 						{
-							if ((bool)(Pelsaria.ProFI.General.Int.KontenReorgSachkonten(Pelsaria.ProFI.Basis.Var.Statics.ghSqlGlobal, hSqlReorg, Pelsaria.ProFI.Basis.Var.Statics.ghSqlFind, 1)))
+							if (General.Int.KontenReorgSachkonten(Basis.Var.Statics.ghSqlGlobal, hSqlReorg, Basis.Var.Statics.ghSqlFind, 1))
 							{
-								if ((bool)(Pelsaria.ProFI.Basis.Int.GlobalSqlCommit(Pelsaria.ProFI.Basis.Var.Statics.ghSqlGlobal)))
+								if (Basis.Int.GlobalSqlCommit(Basis.Var.Statics.ghSqlGlobal))
 								{
 									Pelsaria.ProFI.Basis.Int.MessageInfo(Pelsaria.ProFI.Basis.Int.NLSTranslate("Die Reorganisation der Sachkonten und deren Aufbautabellen wurde erfolgreich durchgeführt."));
 								}
@@ -254,11 +253,11 @@ namespace Pelsaria.ProFI.Fibu
 		private void pbTBZeitraum_OnSAM_Click(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			if ((bool)(Pelsaria.ProFI.Basis.Int.DispatchCmdKeyToActiveMdiChild(this, global::System.Windows.Forms.Keys.F10)))
+			if (Basis.Int.DispatchCmdKeyToActiveMdiChild(this, global::System.Windows.Forms.Keys.F10))
 			{
 				return;
 			}
-			SendMessage(16699, Sal.WindowHandleToNumber(((SalWindowHandle)(this))), 1);
+			SendMessage(16699, Sal.WindowHandleToNumber(this), 1);
 		}
 
 		private void pbTBEsc_WindowActions(object sender, WindowActionsEventArgs e)
@@ -279,7 +278,7 @@ namespace Pelsaria.ProFI.Fibu
 		{
 			e.Handled = true;
 			Sal.SendClassMessage(8193, Sys.wParam, Sys.lParam);
-			((clsGlobalPBFlat)(pbTBEsc)).Init(Pelsaria.ProFI.Basis.Int.NLSTranslate("Programm beenden"), Pelsaria.ProFI.Basis.Int.NLSTranslate("Beendet das Programm."));
+			pbTBEsc.Init(Basis.Int.NLSTranslate("Programm beenden"), Basis.Int.NLSTranslate("Beendet das Programm."));
 		}
 
 		private void pbTBEsc_OnSAM_Click(object sender, WindowActionsEventArgs e)
@@ -289,7 +288,7 @@ namespace Pelsaria.ProFI.Fibu
 			{
 				return;
 			}
-			if ((bool)(Pelsaria.ProFI.Basis.Var.Statics.GlobalOption.GetNumber(20)))
+			if (Basis.Var.Statics.GlobalOption.GetNumber(20))
 			{
 				base.SendMessage(16585, 33, 0);
 			}
@@ -395,7 +394,7 @@ namespace Pelsaria.ProFI.Fibu
 		private void Währung_OnPM_Ciao(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			((SalDataField)(Kurse)).SendMessage(16687, Sys.wParam, Sys.lParam);
+			Kurse.SendMessage(16687, Sys.wParam, Sys.lParam);
 		}
 
 		private void Kurse_WindowActions(object sender, WindowActionsEventArgs e)
@@ -421,9 +420,9 @@ namespace Pelsaria.ProFI.Fibu
 		private void Kurse_OnPM_Ciao(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			if ((bool)(Sys.wParam))
+			if (Sys.wParam)
 			{
-				((SalDataField)(Kurse)).SendMessage(8198, 0, 0);
+				Kurse.SendMessage(8198, 0, 0);
 			}
 			Sal.SendClassMessage(16687, 0, Sys.lParam);
 		}
@@ -449,9 +448,9 @@ namespace Pelsaria.ProFI.Fibu
 		private void Kontenblatt_OnSAM_Close(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			if ((bool)(((clsFi_dfZeitAnzeige)(Kontenblatt)).hWndAnzeige))
+			if ((bool)Kontenblatt.hWndAnzeige)
 			{
-				((clsFi_dfZeitAnzeige)(Kontenblatt)).hWndAnzeige.DestroyWindow();
+				Kontenblatt.hWndAnzeige.DestroyWindow();
 			}
 		}
 
@@ -472,9 +471,9 @@ namespace Pelsaria.ProFI.Fibu
 		private void PMKonto_OnSAM_Close(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			if ((bool)(((clsFi_dfZeitAnzeige)(PMKonto)).hWndAnzeige))
+			if ((bool)PMKonto.hWndAnzeige)
 			{
-				((clsFi_dfZeitAnzeige)(PMKonto)).hWndAnzeige.DestroyWindow();
+				PMKonto.hWndAnzeige.DestroyWindow();
 			}
 		}
 
@@ -492,9 +491,9 @@ namespace Pelsaria.ProFI.Fibu
 		private void Kassenbuch_OnSAM_Close(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			if ((bool)(((clsFi_dfZeitAnzeige)(Kassenbuch)).hWndAnzeige))
+			if ((bool)Kassenbuch.hWndAnzeige)
 			{
-				((clsFi_dfZeitAnzeige)(Kassenbuch)).hWndAnzeige.DestroyWindow();
+				Kassenbuch.hWndAnzeige.DestroyWindow();
 			}
 		}
 
@@ -507,9 +506,9 @@ namespace Pelsaria.ProFI.Fibu
 		private void AktKassenbuch_OnSAM_Close(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			if ((bool)(((clsFi_dfZeitAnzeige)(AktKassenbuch)).hWndAnzeige))
+			if ((bool)AktKassenbuch.hWndAnzeige)
 			{
-				((clsFi_dfZeitAnzeige)(AktKassenbuch)).hWndAnzeige.DestroyWindow();
+				AktKassenbuch.hWndAnzeige.DestroyWindow();
 			}
 		}
 
@@ -522,9 +521,9 @@ namespace Pelsaria.ProFI.Fibu
 		private void FixKassenbuch_OnSAM_Close(object sender, WindowActionsEventArgs e)
 		{
 			e.Handled = true;
-			if ((bool)(((clsFi_dfZeitAnzeige)(FixKassenbuch)).hWndAnzeige))
+			if ((bool)FixKassenbuch.hWndAnzeige)
 			{
-				((clsFi_dfZeitAnzeige)(FixKassenbuch)).hWndAnzeige.DestroyWindow();
+				FixKassenbuch.hWndAnzeige.DestroyWindow();
 			}
 		}
 

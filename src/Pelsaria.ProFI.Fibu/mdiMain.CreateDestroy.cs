@@ -7,11 +7,6 @@ namespace Pelsaria.ProFI.Fibu
 {
 	public partial class mdiMain : Pelsaria.ProFI.General.clsMDIRibbonBar
 	{
-        #region Member Variables
-
-        #endregion 
-        #region Class Instances
-        #endregion 
         #region Event Handlers
         private void mdiMain_OnUMSG_Create(object sender, WindowActionsEventArgs e)
         {
@@ -19,10 +14,10 @@ namespace Pelsaria.ProFI.Fibu
             Sal.WaitCursor(true);
             General.Int.Fi_SAM_CreateMdi("");
             Basis.Int.GlobalTitelzeile(this);
-            if ((((int)Basis.Var.Statics.gnFirmaLand & 247) == 0) && System.Convert.ToBoolean((((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).Recht(34))))
+            if ((((int)Basis.Var.Statics.gnFirmaLand & 247) == 0) && General.Var.Statics.gFibuListWindow.Recht(34))
             {
                 General.Int.FiBeep(Basis.Int.NLSTranslate("Die Einstellung für das landspezifisches Verhalten ist unzulässig. Bitte ändern Sie diese in dem nachfolgend erscheinenden Dialog."));
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).Open(34, SalWindowHandle.Null, (int)General.Enums.DialogTyp.Dialog);
+                General.Var.Statics.gFibuListWindow.Open(34, SalWindowHandle.Null, (int)General.Enums.DialogTyp.Dialog);
                 General.Int.FiGlobaleWerteHolen();
             }
             if ((((int)Basis.Var.Statics.gnFirmaLand & 247) == 0))
@@ -39,7 +34,7 @@ namespace Pelsaria.ProFI.Fibu
                 General.Int.FiSammelauswertungenErstellen(General.Var.Statics.gProtokoll);
                 General.Var.Statics.gProtokoll.WriteEndeProtokoll();
                 General.Var.Statics.gProtokoll.Close();
-                if (System.Convert.ToBoolean(Basis.Var.Statics.gbModulAutomatikExitOnEnd))
+                if (Basis.Var.Statics.gbModulAutomatikExitOnEnd)
                 {
                     Sal.Quit();
                 }
@@ -114,11 +109,11 @@ INNER JOIN myroles_" + Basis.Var.Statics.gsSqlColumns + @" mr
                     Basis.Var.Statics.gsSqlString = SalString.Null;
 			break;
             }
-            if (System.Convert.ToBoolean(Basis.Var.Statics.ghSqlFind.PrepareAndExecute(Basis.Var.Statics.gsSqlString + @"
-INTO :gsSqlString")))
+            if (Basis.Var.Statics.ghSqlFind.PrepareAndExecute(Basis.Var.Statics.gsSqlString + @"
+INTO :gsSqlString"))
             {
                 nAuswertbareProtokolltabellen = 0;
-                while (System.Convert.ToBoolean(Basis.Var.Statics.ghSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch)))
+                while (Basis.Var.Statics.ghSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch))
                 {
                     if (Basis.Var.Statics.gsSqlString == "FIBU_PT_KONTO")
                     {
@@ -167,56 +162,56 @@ INTO :gsSqlString")))
             }
             if ((nAuswertbareProtokolltabellen & (int)General.PROTOKOLLTABELLE.Konto) == 0)
             {
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(820);
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(821);
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(822);
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(823);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(820);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(821);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(822);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(823);
             }
             if ((nAuswertbareProtokolltabellen & (int)General.PROTOKOLLTABELLE.Bank) == 0)
             {
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(824);
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(825);
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(826);
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(827);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(824);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(825);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(826);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(827);
             }
             if ((nAuswertbareProtokolltabellen & (int)General.PROTOKOLLTABELLE.Bilanz) == 0)
             {
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(831);
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(832);
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(833);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(831);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(832);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(833);
             }
             if ((nAuswertbareProtokolltabellen & (int)General.PROTOKOLLTABELLE.CiF) == 0)
             {
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(834);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(834);
             }
             if ((nAuswertbareProtokolltabellen & (int)General.PROTOKOLLTABELLE.Kreditoren) == 0)
             {
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(836);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(836);
             }
             if ((nAuswertbareProtokolltabellen & (int)General.PROTOKOLLTABELLE.BAB) == 0)
             {
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(835);
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(837);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(835);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(837);
             }
             if ((nAuswertbareProtokolltabellen & (int)General.PROTOKOLLTABELLE.Beleg) == 0)
             {
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(828);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(828);
             }
             if ((nAuswertbareProtokolltabellen & (int)General.PROTOKOLLTABELLE.BelegText) == 0)
             {
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(829);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(829);
             }
             if ((nAuswertbareProtokolltabellen & (int)General.PROTOKOLLTABELLE.Stapel) == 0)
             {
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(830);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(830);
             }
             if ((nAuswertbareProtokolltabellen & (int)General.PROTOKOLLTABELLE.Rechte) == 0)
             {
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(838);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(838);
             }
             if ((nAuswertbareProtokolltabellen & (int)General.PROTOKOLLTABELLE.Benutzer) == 0)
             {
-                ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).DeleteRecht(839);
+                General.Var.Statics.gFibuListWindow.DeleteRecht(839);
             }
             InitRibbonBar();
             SuchFeldHandler.InitSuchFeld(rdSuchFeld, "menuFiSuchfeld", 16791);
@@ -225,10 +220,10 @@ INTO :gsSqlString")))
         private void mdiMain_OnSAM_CreateComplete(object sender, WindowActionsEventArgs e)
         {
             e.Handled = true;
-            Pelsaria.ProFI.Basis.Int.ProfileRekonstruiereAussehenRS("Finanzbuchhaltung", "Mainmaske", this);
-            if (System.Convert.ToBoolean(General.Var.Statics.gbFi_Beta))
+            Basis.Int.ProfileRekonstruiereAussehenRS("Finanzbuchhaltung", "Mainmaske", this);
+            if (General.Var.Statics.gbFi_Beta)
             {
-                if (System.Convert.ToBoolean(General.Var.Statics.gbFi_Beta & 32))
+                if (General.Var.Statics.gbFi_Beta & 32)
                 {
                     Basis.Var.Statics.GlobalMandant.nMaster = Basis.Var.Statics.gnFirmRefID;
                     Basis.Var.Statics.GlobalMandant.sKontenrahmen = "skr03";
@@ -237,12 +232,12 @@ INTO :gsSqlString")))
             base.DrawMenuBar();
             Pelsaria.ProFI.General.Var.Statics.gFiListBeleg.Init();
             Pelsaria.ProFI.General.frmStartseite.CreateWindow(this);
-            SalBoolean Dashboard = (SalBoolean)General.Var.Statics.GlobalArubaEinstellung.CheckUrlForModul(true) &&
+            SalBoolean Dashboard = General.Var.Statics.GlobalArubaEinstellung.CheckUrlForModul(true) &&
                                                                                                General.Var.Statics.GlobalArubaEinstellung.DashboardStartseite;
             if (Dashboard)
             {
                 SalString sUrlDashboard = General.Var.Statics.GlobalArubaEinstellung.GetUrlForModul();
-                Pelsaria.ProFI.Basis.fcGlobal_ListWindow.Window[329].hWndFenster = Pelsaria.ProFI.General.frmArubaDashboard.CreateWindow(this, sUrlDashboard);
+                Basis.fcGlobal_ListWindow.Window[329].hWndFenster = General.frmArubaDashboard.CreateWindow(this, sUrlDashboard);
             }
             if (System.Convert.ToBoolean(Basis.Var.Statics.GlobalOption.GetNumber(45)) && this.AktionIstZulässig(324))
             {
@@ -251,7 +246,7 @@ INTO :gsSqlString")))
             Sal.MapEnterToTab(Basis.Var.Statics.gbEnterToTab);
             ShowStatusBar(Basis.Var.Statics.gbStatustext);
             UpdateWindow();
-            if (System.Convert.ToBoolean(Basis.Var.Statics.GlobalOption.GetNumber(38)))
+            if (Basis.Var.Statics.GlobalOption.GetNumber(38))
             {
                 Basis.Var.Statics.gsSqlString =
 				@"SELECT COUNT(*)
@@ -259,13 +254,13 @@ INTO :nDummy
 FROM fibu_stapel
 WHERE i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + @"
 " + @"	AND d_beleg <= " + Basis.Int.SqlFormatDate(SalDateTime.Current);
-                if (System.Convert.ToBoolean(Basis.Var.Statics.ghSqlFind.PrepareAndExecute(Basis.Var.Statics.gsSqlString)) && System.Convert.ToBoolean(Basis.Var.Statics.ghSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch)) && (nDummy > 0) && System.Convert.ToBoolean(General.Int.FiFrage(Basis.Int.NLSTranslate("Es sind fällige Stapelbuchungen vorhanden. Möchten Sie diese anzeigen?"))))
+                if (Basis.Var.Statics.ghSqlFind.PrepareAndExecute(Basis.Var.Statics.gsSqlString) && Basis.Var.Statics.ghSqlFind.FetchNext(ref Basis.Var.Statics.gnSqlFetch) && (nDummy > 0) && General.Int.FiFrage(Basis.Int.NLSTranslate("Es sind fällige Stapelbuchungen vorhanden. Möchten Sie diese anzeigen?")))
                 {
                     SendMessage(16585, 495, General.Var.Statics.gFibuListWindow.SetStapelsuchePara(SalWindowHandle.Null, 1, 0));
                 }
             }
             General.Var.Statics.FiBuchBeleg.FreieWerte_Init(Basis.Var.Statics.ghSqlGlobal);
-            if (System.Convert.ToBoolean(Basis.Var.Statics.gnREBuVersion))
+            if (Basis.Var.Statics.gnREBuVersion)
             {
                 General.Var.Statics.gReBuEinstellungen.Einlesen();
             }
@@ -279,10 +274,10 @@ WHERE i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + @"
             } else if (Basis.Var.Statics.gsParameterDialog)
             {
                 nTokens = Basis.Var.Statics.gsParameterDialog.Tokenize("", "+", saTokens);
-                if (System.Convert.ToBoolean(nTokens))
+                if (nTokens)
                 {
                     nDummy = saTokens[0].ToNumber();
-                    if (((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).Recht(nDummy) || System.Convert.ToBoolean(General.Var.Statics.gbFi_Beta))
+                    if (General.Var.Statics.gFibuListWindow.Recht(nDummy) || System.Convert.ToBoolean(General.Var.Statics.gbFi_Beta))
                     {
                         if (nDummy == 423)
                         {
@@ -299,11 +294,11 @@ WHERE i_firm_refid = " + Basis.Var.Statics.gsFirmRefID + @"
                     }
                 }
             }
-            if (((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).Recht(468))
+            if (General.Var.Statics.gFibuListWindow.Recht(468))
             {
-                if ((new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day) > Basis.Var.Statics.gdtBebuchbarePeriodeBis) && System.Convert.ToBoolean(Basis.Int.GlobalFrage(Basis.Int.NLSTranslate("Der bebuchbare Zeitraum für diesen Mandanten ist abgelaufen. Möchten Sie nun ein neues Geschäftsjahr eröffnen?"))))
+                if ((new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day) > Basis.Var.Statics.gdtBebuchbarePeriodeBis) && Basis.Int.GlobalFrage(Basis.Int.NLSTranslate("Der bebuchbare Zeitraum für diesen Mandanten ist abgelaufen. Möchten Sie nun ein neues Geschäftsjahr eröffnen?")))
                 {
-                    ((Pelsaria.ProFI.Basis.fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).Open(468, this, 0);
+                    General.Var.Statics.gFibuListWindow.Open(468, this, 0);
                 }
             }
             return;

@@ -234,9 +234,9 @@ namespace Pelsaria.ProFI.Fibu
 
 		public Pelsaria.PPJ.Runtime.SalArray<SalString> saDummy = new Pelsaria.PPJ.Runtime.SalArray<SalString>() ;
 
-		public Pelsaria.PPJ.Runtime.SalNumber nDummy = (SalNumber)0 ;
+		public Pelsaria.PPJ.Runtime.SalNumber nDummy = 0 ;
 
-		public Pelsaria.PPJ.Runtime.SalString sDummy = (SalString)"" ;
+		public Pelsaria.PPJ.Runtime.SalString sDummy = "" ;
 
 		public Pelsaria.PPJ.Runtime.SalWindowHandle hWndAuswertung = Pelsaria.PPJ.Runtime.SalWindowHandle.Null;
 
@@ -246,9 +246,9 @@ namespace Pelsaria.ProFI.Fibu
 		
 		public Pelsaria.PPJ.Runtime.SalArray<SalString> saTokens = new Pelsaria.PPJ.Runtime.SalArray<SalString>();
 		
-		public Pelsaria.PPJ.Runtime.SalNumber nTokens = (SalNumber)0;
+		public Pelsaria.PPJ.Runtime.SalNumber nTokens = 0;
 		
-		public Pelsaria.PPJ.Runtime.SalNumber nAuswertbareProtokolltabellen = (SalNumber)0;
+		public Pelsaria.PPJ.Runtime.SalNumber nAuswertbareProtokolltabellen = 0;
 		#endregion
 
 		#region Constructors

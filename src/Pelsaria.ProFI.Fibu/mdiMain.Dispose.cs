@@ -30,17 +30,17 @@ namespace Pelsaria.ProFI.Fibu
 			public class SuchfeldSucheLocals
 			{
 				public SuchfeldSucheLocals() {}
-				public SalString sDummy=(SalString)"";
-				public SalNumber lWert=(SalNumber)0;
+				public SalString sDummy="";
+				public SalNumber lWert=0;
 				public fcFi_Konto Konto=new fcFi_Konto();
-				public SalNumber nAnzahl=(SalNumber)0;
-				public SalNumber bKonto=(SalNumber)0;
-				public SalString sWhere=(SalString)"";
-				public SalNumber nKontoNummer=(SalNumber)0;
-				public SalString psSuche=(SalString)"";
+				public SalNumber nAnzahl=0;
+				public SalNumber bKonto=0;
+				public SalString sWhere="";
+				public SalNumber nKontoNummer=0;
+				public SalString psSuche="";
 				public SalArray<SalNumber> naX=new SalArray<SalNumber>();
-				public SalNumber pnSuche=(SalNumber)0;
-				public SalNumber pnlParam=(SalNumber)0;
+				public SalNumber pnSuche=0;
+				public SalNumber pnlParam=0;
 
 			}  // class SuchfeldSucheLocals
 		}  // class SqlLocals

@@ -1,9 +1,6 @@
-using System.Runtime.CompilerServices;
 using Pelsaria.PPJ.Runtime;
 using Pelsaria.PPJ.Runtime.Windows;
 using Pelsaria.ProFI.Basis;
-using Sys = Pelsaria.PPJ.Runtime.Sys;
-using Int = Pelsaria.ProFI.Basis.Int;
 using Pelsaria.ProFI.General;
 using C1.Win.C1Ribbon;
 using System.Windows.Forms;

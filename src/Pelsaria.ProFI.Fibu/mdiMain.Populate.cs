@@ -134,9 +134,9 @@ namespace Pelsaria.ProFI.Fibu
                         }
                         return;
                     case 437:
-                        SalWindowHandle Handle = Sal.GetFocus();
+                        wHandle = Sal.GetFocus();
 
-                        if (!Handle.SendMessage(16795, 437))
+                        if (!wHandle.SendMessage(16795, 437))
                         {
                             General.Var.Statics.gFibuListWindow.OpenEinmalKartei(437, this, GetAufrufer(lParam));
                             e.Return = true;

@@ -20,12 +20,12 @@ namespace Pelsaria.ProFI.Fibu {
 			SQL.pnlParam = pnlParam;
 			
 			if (IsEnabled()) {
-				SQL.psSuche = SalString.FromHandle((IntPtr)SQL.pnlParam, false);
+				SQL.psSuche = SalString.FromHandle(SQL.pnlParam, false);
 				switch ((int)SQL.pnSuche) {
 					case 1:
 						SQL.Konto.nKonto = 0;
 						SQL.Konto.sBezeichnung = SQL.psSuche;
-						if ((SalNumber)SQL.Konto.BestimmeKonto(0)) {
+						if (SQL.Konto.BestimmeKonto(0)) {
 							if (SQL.Konto.sKontoArt == "KO") {
 								dlgSachkonto.CreateWindow(this, SQL.Konto.nKonto, 8);
 							}
@@ -63,7 +63,7 @@ namespace Pelsaria.ProFI.Fibu {
 								SQL.bKonto = 0;
 							}
 							else if (SQL.nAnzahl == 1) {
-								((fcGlobal_SqlHandle)SQL.Konto).Connect();
+								SQL.Konto.Connect();
 								SQL.Konto.Prepare("FROM fibu_konto " + SQL.sWhere);
 								if (SQL.Konto.Execute(0) && SQL.Konto.Fetch()) {
 									SQL.bKonto = 1;
@@ -77,13 +77,13 @@ namespace Pelsaria.ProFI.Fibu {
 								if (dlgFKontenSuche.ModalDialog(Sys.hWndNULL, 0x10, SQL.psSuche, ref SQL.nKontoNummer)) {
 									SQL.Konto.nKonto = SQL.nKontoNummer;
 									SQL.Konto.sBezeichnung = "";
-									if ((SalNumber)SQL.Konto.BestimmeKonto(0)) {
+									if (SQL.Konto.BestimmeKonto(0)) {
 										SQL.bKonto = 1;
 									}
 								}
 							}
 						}
-						if ((SalNumber)SQL.bKonto) {
+						if (SQL.bKonto) {
 							if (SQL.Konto.sKontoArt == "KO") {
 								dlgSachkonto.CreateWindow(this, SQL.Konto.nKonto, 16);
 							}
@@ -102,7 +102,7 @@ namespace Pelsaria.ProFI.Fibu {
 						if (SQL.psSuche.IsValidNumber()) {
 							SQL.Konto.nKonto = SQL.psSuche.ToNumber();
 							SQL.Konto.sBezeichnung = SQL.psSuche;
-							if ((SalNumber)SQL.Konto.BestimmeKonto(1)) {
+							if (SQL.Konto.BestimmeKonto(1)) {
 								if (SQL.Konto.sKontoArt == "KO") {
 									dlgSachkonto.CreateWindow(this, SQL.Konto.nKonto, 4);
 								}
@@ -179,7 +179,7 @@ namespace Pelsaria.ProFI.Fibu {
 
 		public bool AktionIstZulässig(SalNumber aktion) {
 			using (new SalContext(this)) {
-				return ((fcGlobal_ListWindow)General.Var.Statics.gFibuListWindow).Recht(aktion);
+				return General.Var.Statics.gFibuListWindow.Recht(aktion);
 			}
 		}
 		public SalWindowHandle GetAufrufer(SalNumber nPar_LParam) {
@@ -196,7 +196,7 @@ namespace Pelsaria.ProFI.Fibu {
 		                                                          CancelableMdiTabEventArgs e) {
 			base.UltraTabbedMdiManager1_TabClosing(sender, e);
 			if (e.Tab != null && e.Tab.Form != null) {
-				((SalDataField)dfFiUStVA).SendMessage(16687, ((SalWindowHandle)e.Tab.Form).ToNumber(),
+				dfFiUStVA.SendMessage(16687, ((SalWindowHandle)e.Tab.Form).ToNumber(),
 				                      ((SalString)e.Tab.TextResolved).ToHandle());
 			}
 		}
