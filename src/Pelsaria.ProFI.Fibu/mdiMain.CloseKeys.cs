@@ -17,7 +17,7 @@ namespace Pelsaria.ProFI.Fibu {
 			SendMessageToChildren(16, 0, 0);
 			SuchFeldHandler.Save();
 			if(GetWindowState() != 4) {
-				Basis.Int.ProfileSpeichereAussehen("Finanzbuchhaltung", "Mainmaske", this, GetWindowState());
+				Basis.Int.ProfileSpeichereAussehen("Finanzbuchhaltung", Const.FIBU_INI_ENTRY_Main, this, GetWindowState());
 			}
 		}
 		private void mdiMain_OnPM_F8(object sender, WindowActionsEventArgs e) {

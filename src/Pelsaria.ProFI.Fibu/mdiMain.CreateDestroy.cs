@@ -220,7 +220,7 @@ INTO :gsSqlString"))
         private void mdiMain_OnSAM_CreateComplete(object sender, WindowActionsEventArgs e)
         {
             e.Handled = true;
-            Basis.Int.ProfileRekonstruiereAussehenRS("Finanzbuchhaltung", "Mainmaske", this);
+            Basis.Int.ProfileRekonstruiereAussehenRS("Finanzbuchhaltung", Const.FIBU_INI_ENTRY_Main, this);
             if (General.Var.Statics.gbFi_Beta)
             {
                 if (General.Var.Statics.gbFi_Beta & 32)
@@ -237,11 +237,11 @@ INTO :gsSqlString"))
             if (Dashboard)
             {
                 SalString sUrlDashboard = General.Var.Statics.GlobalArubaEinstellung.GetUrlForModul();
-                Basis.fcGlobal_ListWindow.Window[329].hWndFenster = General.frmArubaDashboard.CreateWindow(this, sUrlDashboard);
+                Basis.fcGlobal_ListWindow.Window[ProFIConstants.AQ_APPID_ARBAHOMEPORTAL].hWndFenster = General.frmArubaDashboard.CreateWindow(this, sUrlDashboard);
             }
-            if (System.Convert.ToBoolean(Basis.Var.Statics.GlobalOption.GetNumber(45)) && this.AktionIstZulässig(324))
+            if (System.Convert.ToBoolean(Basis.Var.Statics.GlobalOption.GetNumber(45)) && this.AktionIstZulässig(ProFIConstants.AQ_APPID_DIALOG_BUCHEN))
             {
-                SendMessage(16585, 324, 0);
+                SendMessage(16585, ProFIConstants.AQ_APPID_DIALOG_BUCHEN, 0);
             }
             Sal.MapEnterToTab(Basis.Var.Statics.gbEnterToTab);
             ShowStatusBar(Basis.Var.Statics.gbStatustext);

@@ -36,7 +36,7 @@ namespace Pelsaria.ProFI.Fibu
             }
             else if (General.Var.Statics.gFibuListWindow.IsAktion(wParam))
             {
-                if (wParam == 466)
+                if (wParam == ProFIConstants.AQ_APPID_STAPELVERWALTUNG)
                 {
                     General.Var.Statics.gFibuListWindow.Open(wParam, this, Sal.WindowHandleToNumber(StapelArt));
                     return;
@@ -52,7 +52,7 @@ namespace Pelsaria.ProFI.Fibu
             {
                 switch (wParam)
                 {
-                    case 464:
+                    case ProFIConstants.AQ_APPID_KONTENPLAN:
                         dfFiKtoPlan.SendMessage(8198, 0, lParam);
                         return;
                     case 33:
@@ -81,13 +81,13 @@ namespace Pelsaria.ProFI.Fibu
                     case 39:
                         General.Int.FiModulAufruf(380);
                         return;
-                    case 465:
+                    case ProFIConstants.AQ_APPID_BUCHUNGSJOURNAL:
                         dfFiBuJo.SendMessage(8198, 0, lParam);
                         return;
-                    case 462:
+                    case ProFIConstants.AQ_APPID_ANZAHLUNGSABSTIMMUNG:
                         dfRSAZR.SendMessage(8198, 0, 0);
                         return;
-                    case 848:
+                    case ProFIConstants.AQ_APPID_ABGRENZUNG:
                         dfFiAbgrenzungen.SendMessage(8198, 0, 0);
                         return;
                     case 423:
@@ -95,28 +95,28 @@ namespace Pelsaria.ProFI.Fibu
                         nDummy = sDummy.Tokenize("", "~", saDummy);
                         tblTKtoOP.CreateWindow(saDummy[0].ToNumber().ToWindowHandle(), saDummy[1], saDummy[2].ToNumber());
                         return;
-                    case 424:
+                    case ProFIConstants.AQ_APPID_KONTENBLATT:
                         Kontenblatt.SendMessage(8198, 424, lParam);
                         return;
-                    case 425:
+                    case ProFIConstants.AQ_APPID_ZEITRAUM_BELEG:
                         KontoBeDat.SendMessage(8198, 425, lParam);
                         return;
-                    case 426:
+                    case ProFIConstants.AQ_APPID_ZEITRAUM_BUCHUNG:
                         KontoBuDat.SendMessage(8198, 426, lParam);
                         return;
-                    case 427:
+                    case ProFIConstants.AQ_APPID_ZEITRAUM_PERIODE13:
                         Konto13Per.SendMessage(8198, 427, lParam);
                         return;
-                    case 428:
+                    case ProFIConstants.AQ_APPID_ZEITRAUM_PERIODE:
                         KontoPeriode.SendMessage(8198, 428, lParam);
                         return;
-                    case 490:
+                    case ProFIConstants.AQ_APPID_KASSENBUCHKASSE:
                         Kassenbuch.SendMessage(8198, 490, lParam);
                         return;
-                    case 497:
+                    case ProFIConstants.AQ_APPID_KASSENBUCH_OFFEN:
                         AktKassenbuch.SendMessage(8198, 497, lParam);
                         return;
-                    case 496:
+                    case ProFIConstants.AQ_APPID_KASSENBUCH_FIXIERT:
                         FixKassenbuch.SendMessage(8198, 496, lParam);
                         return;
                     case 436:
@@ -143,22 +143,22 @@ namespace Pelsaria.ProFI.Fibu
                             return;
                         }
                         return;
-                    case 451:
+                    case ProFIConstants.AQ_APPID_FIBUSUMSALDOLISTE:
                         dfFiSuSa.SendMessage(8198, lParam, 0);
                         return;
                     case 452:
                         dfFiSuSa.SendMessage(8198, 0, 1);
                         return;
-                    case 453: // GuV, Bil
+                    case ProFIConstants.AQ_APPID_HABUE: // GuV, Bil
                         dfFiHauptAbschluß.SendMessage(8198, 0, 0);
                         return;
-                    case 804: // EBilanz-neu
+                    case ProFIConstants.AQ_APPID_XBRL_GENERATOR: // EBilanz-neu
                         dfFiEBilanz.SendMessage(8198, 0, 0);
                         return;
-                    case 454:
+                    case ProFIConstants.AQ_APPID_FIBUSUMSALLISTE:
                         dfFiVerkehr.SendMessage(8198, 0, 0);
                         return;
-                    case 455:
+                    case ProFIConstants.AQ_APPID_REUMPRUEFUNG:
                         Sal.WaitCursor(true);
 
                         if (General.Int.FiConnect(ref hSqlReorg))
@@ -186,7 +186,7 @@ namespace Pelsaria.ProFI.Fibu
 
                         Sal.WaitCursor(false);
                         return;
-                    case 441:
+                    case ProFIConstants.AQ_APPID_SACHKONTO:
                         if (General.Var.Statics.FiFenster.Open(441))
                         {
                             General.Var.Statics.FiFenster.SetzeAufrufer(441, GetAufrufer(lParam));
@@ -200,16 +200,16 @@ namespace Pelsaria.ProFI.Fibu
                     case 412:
                         SendMessage(16696, 0, 0);
                         return;
-                    case 456:
+                    case ProFIConstants.AQ_APPID_STKLASSEN:
                         Steuerklasse.SendMessage(8198, 0, 0);
                         return;
-                    case 457:
+                    case ProFIConstants.AQ_APPID_STARTEN:
                         Steuerart.SendMessage(8198, 0, 0);
                         return;
-                    case 458:
+                    case ProFIConstants.AQ_APPID_STSAETZE:
                         Steuertabelle.SendMessage(8198, 0, lParam);
                         return;
-                    case 459:
+                    case ProFIConstants.AQ_APPID_UST_VORANMELDUNG:
                         if (General.Var.Statics.gbFi_Beta & 128)
                         {
                             dfFiMandUStVA.SendMessage(8198, 0, 0);
@@ -217,75 +217,75 @@ namespace Pelsaria.ProFI.Fibu
                         }
                         dfFiUStVA.SendMessage(8198, 0, 0);
                         return;
-                    case 431:
+                    case ProFIConstants.AQ_APPID_UST_JAHREKLAERUNG:
                         fcFiUstJ.ShowDialog();
                         return;
-                    case 460:
+                    case ProFIConstants.AQ_APPID_UST_VERPROBUNG:
                         if (AktionIstZulässig(wParam))
                         {
                             dfFiUStVA.SendMessage(8198, 0, 20);
                         }
                         return;
-                    case 421:
+                    case ProFIConstants.AQ_APPID_UST_DAUERFRIST:
                         dfFiUStVA.SendMessage(8198, 0, 21);
                         return;
-                    case 418:
+                    case ProFIConstants.AQ_APPID_ZUSAMM_MELDUNG:
                         dfFiZM.SendMessage(8198, 0, 0);
                         return;
-                    case 442:
+                    case ProFIConstants.AQ_APPID_ZUSAMM_MELD_VERPR:
                         dfFiZM.SendMessage(8198, 0, 442);
                         return;
                     case 808: // Wirtschaftsstatistik
                         tblVSteWWS.CreateWindow(this, this);
                         return;
-                    case 45:
+                    case ProFIConstants.AQ_APPID_DLGCONFIG:
                         tblCustomizer.CreateWindow(this, hWndMDI);
                         Sal.WaitCursor(false);
                         return;
-                    case 404:
+                    case ProFIConstants.AQ_APPID_GUV_PERIODE:
                         GuVAkt.SendMessage(8198, 4, lParam);
                         return;
-                    case 405:
+                    case ProFIConstants.AQ_APPID_PERIODEN_GUV:
                         GuVPer.SendMessage(8198, 5, lParam);
                         return;
-                    case 401:
+                    case ProFIConstants.AQ_APPID_AUFBAUGUV:
                         dfFiGuVBilanzAufbau.SendMessage(8198, 1, lParam);
                         return;
-                    case 406:
+                    case ProFIConstants.AQ_APPID_BILANZ_PERIODE:
                         BilanzAkt.SendMessage(8198, 6, lParam);
                         return;
-                    case 407:
+                    case ProFIConstants.AQ_APPID_PERIODEN_BILANZ:
                         BilanzPer.SendMessage(8198, 7, lParam);
                         return;
-                    case 408:
+                    case ProFIConstants.AQ_APPID_EB:
                         BilanzEröff.SendMessage(8198, 8, lParam);
                         return;
-                    case 402:
+                    case ProFIConstants.AQ_APPID_AUFBAUAKTIV:
                         dfFiGuVBilanzAufbau.SendMessage(8198, 2, lParam);
                         return;
-                    case 403:
+                    case ProFIConstants.AQ_APPID_AUFBAUPASSIV:
                         dfFiGuVBilanzAufbau.SendMessage(8198, 3, lParam);
                         return;
-                    case 470:
+                    case ProFIConstants.AQ_APPID_AKTSACHOPS:
                         dfFiSOP.SendMessage(8198, 0, 0);
                         return;
-                    case 471:
+                    case ProFIConstants.AQ_APPID_STSACHOPS:
                         dfFiHSOP.SendMessage(8198, 0, 0);
                         return;
-                    case 472:
+                    case ProFIConstants.AQ_APPID_SACHKONTENOP_BEARB:
                         General.Var.Statics.FiBuchBeleg.SOPListe.SOP[1].Clear(); // Damit im Bildschirm die letzte SOP nicht erscheint. 
                         dlgFSOP.ModalDialog(this, General.Var.Statics.FiBuchBeleg.SOPListe.SOP[1], 0, 0);
                         return;
-                    case 473:
+                    case ProFIConstants.AQ_APPID_LIQU_UEBERSICHT:
                         dfFiLiquid.SendMessage(8198, 0, 0);
                         return;
-                    case 474:
+                    case ProFIConstants.AQ_APPID_ZAHLUNGSEINGANGSJOURNAL:
                         dfFiZahleingang.SendMessage(8198, 0, 0);
                         return;
-                    case 847:
+                    case ProFIConstants.AQ_APPID_USTIDLISTE:
                         dfUStIDPrüfReport.SendMessage(8198, 0, 0);
                         return;
-                    case 475:
+                    case ProFIConstants.AQ_APPID_LISTEZAHLUNGSVERKEHR:
                         dfFiÜberweisung.SendMessage(8198, 0, 0);
                         return;
                     case 16696:
@@ -319,16 +319,16 @@ namespace Pelsaria.ProFI.Fibu
                             hWndMDI.SendMessage(16585, 414);
                         }
                         return;
-                    case 480:
+                    case ProFIConstants.AQ_APPID_TEXT:
                         BuchText.SendMessage(8198, 0, 0);
                         return;
-                    case 481:
+                    case ProFIConstants.AQ_APPID_EIGENE_BANKVERBINDUNGEN:
                         Bankverbindung.SendMessage(8198, 0, 0);
                         return;
-                    case 482:
+                    case ProFIConstants.AQ_APPID_ZAHLUNGSZIEL:
                         Zahlziel.SendMessage(8198, 0, 0);
                         return;
-                    case 483:
+                    case ProFIConstants.AQ_APPID_WAEHRUNGEN:
                         Währung.SendMessage(8198, 0, 0);
                         return;
                     case 484:
@@ -410,19 +410,19 @@ namespace Pelsaria.ProFI.Fibu
                         return;
                     #endregion
 
-                    case 499:
-                        if (fcGlobal_ListWindow.Window[499].IsOpen())
+                    case ProFIConstants.AQ_APPID_KREDITOR:
+                        if (fcGlobal_ListWindow.Window[ProFIConstants.AQ_APPID_KREDITOR].IsOpen())
                         {
-                            fcGlobal_ListWindow.Window[499].Destroy();
+                            fcGlobal_ListWindow.Window[ProFIConstants.AQ_APPID_KREDITOR].Destroy();
                         }
 
-                        fcGlobal_ListWindow.Window[499].hWndOwner = this;
-                        fcGlobal_ListWindow.Window[499].hWndAufrufer = this;
+                        fcGlobal_ListWindow.Window[ProFIConstants.AQ_APPID_KREDITOR].hWndOwner = this;
+                        fcGlobal_ListWindow.Window[ProFIConstants.AQ_APPID_KREDITOR].hWndAufrufer = this;
 
-                        frmKonten.CreateWindow(this, fcGlobal_ListWindow.Window[499], "KE");
+                        frmKonten.CreateWindow(this, fcGlobal_ListWindow.Window[ProFIConstants.AQ_APPID_KREDITOR], "KE");
                         return;
 
-                    case 491:
+                    case ProFIConstants.AQ_APPID_RECINPORT:
                         dlgFFlexiblerImport.ModalDialog(this);
                         return;
 
