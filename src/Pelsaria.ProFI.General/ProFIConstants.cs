@@ -1,4 +1,4 @@
-// Action numbers of the ribbon items (DESIGN.md): an action with a case in mdiMain_OnPM_Populate has that case's number,
+// Action numbers of the ribbon items: an action with a case in mdiMain_OnPM_Populate has that case's number,
 // the others (600..) are actions of the registry gFibuListWindow, the split-button heads (900..) give captions only.
 namespace Pelsaria.ProFI.General
 {

@@ -20,7 +20,7 @@ namespace Pelsaria.PPJ.Runtime
 		public static implicit operator SalNumber(decimal v) => new SalNumber(v);
 		public static implicit operator SalNumber(double v) => new SalNumber((decimal)v);
 		public static implicit operator SalNumber(bool v) => new SalNumber(v ? 1 : 0);
-		// the only implicit conversion to a primitive (switch/Convert.ToBoolean need exactly one, GAPS §3)
+		// the only implicit conversion to a primitive (switch/Convert.ToBoolean need exactly one)
 		public static implicit operator int(SalNumber v) => (int)v.w;
 		public static explicit operator decimal(SalNumber v) => v.w;
 		public static explicit operator double(SalNumber v) => (double)v.w;
@@ -34,7 +34,7 @@ namespace Pelsaria.PPJ.Runtime
 		public static SalNumber operator -(SalNumber a) => -a.w;
 		public static SalNumber operator +(SalNumber a, SalNumber b) => a.w + b.w;
 		public static SalNumber operator -(SalNumber a, SalNumber b) => a.w - b.w;
-		// * and % are not called by the first commit; defined so they do not fall back to int arithmetic through the implicit int
+		// * and % are not called by the program; defined so they do not fall back to int arithmetic through the implicit int
 		public static SalNumber operator *(SalNumber a, SalNumber b) => a.w * b.w;
 		public static SalNumber operator /(SalNumber a, SalNumber b) => a.w / b.w;
 		public static SalNumber operator %(SalNumber a, SalNumber b) => a.w % b.w;
@@ -161,7 +161,7 @@ namespace Pelsaria.PPJ.Runtime
 		public override string ToString() => b ? "1" : "0";
 	}
 
-	// no own comparison operators: DateTime's apply through the implicit conversions (GAPS §3)
+	// no own comparison operators: DateTime's apply through the implicit conversions
 	public struct SalDateTime
 	{
 		readonly DateTime d;
