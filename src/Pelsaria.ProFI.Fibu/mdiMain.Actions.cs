@@ -15,7 +15,7 @@ namespace Pelsaria.ProFI.Fibu
 
 		private void mdiMain_OnPM_RSNotify(object sender, WindowActionsEventArgs e)
 		{
-			SalArray<SalString> u = new SalArray<SalString>();
+			SalArray<SalString> saSuche = new SalArray<SalString>();
 
 			e.Handled = true;
 			switch ((int)Sys.wParam)
@@ -38,16 +38,16 @@ namespace Pelsaria.ProFI.Fibu
 						{
 							break;
 						}
-						SalString.FromHandle(Sys.lParam, false).Tokenize("", ";", u);
-						if (u[2] == "") {
-							if (u[0] != "") {
-								frmFBeleg.CreateWindow(this, 5, u[0]);
+						SalString.FromHandle(Sys.lParam, false).Tokenize("", ";", saSuche);
+						if (saSuche[2] == "") {
+							if (saSuche[0] != "") {
+								frmFBeleg.CreateWindow(this, 5, saSuche[0]);
 							} else {
 								Pelsaria.ProFI.Basis.Int.MessageCancel(Pelsaria.ProFI.Basis.Int.NLSTranslate("Sie habe keine gültige Buchungsnummer gewählt."));
 							}
 						} else {
-							if (u[2] != "") {
-								frmFBeleg.CreateWindow(this, 4, u[2]);
+							if (saSuche[2] != "") {
+								frmFBeleg.CreateWindow(this, 4, saSuche[2]);
 							} else {
 								Pelsaria.ProFI.Basis.Int.MessageCancel(Pelsaria.ProFI.Basis.Int.NLSTranslate("Sie habe keine gültige Belegnummer gewählt."));
 							}

@@ -4,7 +4,6 @@ using Pelsaria.ProFI.Basis;
 using Pelsaria.ProFI.General;
 using C1.Win.C1Ribbon;
 using System.Windows.Forms;
-using Pelsaria.ProFI.General.Var;
 
 namespace Pelsaria.ProFI.Fibu
 {
@@ -18,7 +17,7 @@ namespace Pelsaria.ProFI.Fibu
             {
                 GuVAkt.ZeitAus.nReportRefID = -Sys.lParam;
             }
-            bool isLiquiditaet = ((int)Statics.gbFi_Beta & 32) != 0;
+            bool isLiquiditaet = ((int)General.Var.Statics.gbFi_Beta & 32) != 0;
 
             if (isLiquiditaet)
             {
@@ -108,7 +107,7 @@ namespace Pelsaria.ProFI.Fibu
                 BilanzAkt.ZeitAus.nReportRefID = -Sys.lParam;
             }
 
-            bool isLiquiditaet = ((int)Statics.gbFi_Beta & 32) != 0;
+            bool isLiquiditaet = ((int)General.Var.Statics.gbFi_Beta & 32) != 0;
 
             if (isLiquiditaet)
             {

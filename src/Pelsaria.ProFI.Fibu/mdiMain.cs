@@ -13,27 +13,27 @@ namespace Pelsaria.ProFI.Fibu {
 
 		#region Shared content
 		public SalNumber SuchfeldSuche(SalNumber pnSuche, SalNumber pnlParam) {
-			SqlLocals.SuchfeldSucheLocals SQL = new SqlLocals.SuchfeldSucheLocals();
-			SalContext ctx = new SalContext(this, SQL);
+			SqlLocals.SuchfeldSucheLocals locals = new SqlLocals.SuchfeldSucheLocals();
+			SalContext ctx = new SalContext(this, locals);
 			try {
-			SQL.pnSuche = pnSuche;
-			SQL.pnlParam = pnlParam;
+			locals.pnSuche = pnSuche;
+			locals.pnlParam = pnlParam;
 			
 			if (IsEnabled()) {
-				SQL.psSuche = SalString.FromHandle(SQL.pnlParam, false);
-				switch ((int)SQL.pnSuche) {
+				locals.psSuche = SalString.FromHandle(locals.pnlParam, false);
+				switch ((int)locals.pnSuche) {
 					case 1:
-						SQL.Konto.nKonto = 0;
-						SQL.Konto.sBezeichnung = SQL.psSuche;
-						if (SQL.Konto.BestimmeKonto(0)) {
-							if (SQL.Konto.sKontoArt == "KO") {
-								dlgSachkonto.CreateWindow(this, SQL.Konto.nKonto, 8);
+						locals.Konto.nKonto = 0;
+						locals.Konto.sBezeichnung = locals.psSuche;
+						if (locals.Konto.BestimmeKonto(0)) {
+							if (locals.Konto.sKontoArt == "KO") {
+								dlgSachkonto.CreateWindow(this, locals.Konto.nKonto, 8);
 							}
-							else if (SQL.Konto.sKontoArt == "DE") {
-								dlgFiKont_Debitor.CreateWindow(this, SQL.Konto.nKonto, 8);
+							else if (locals.Konto.sKontoArt == "DE") {
+								dlgFiKont_Debitor.CreateWindow(this, locals.Konto.nKonto, 8);
 							}
-							else if (SQL.Konto.sKontoArt == "KE") {
-								dlgFiKont_Kreditor.CreateWindow(this, SQL.Konto.nKonto, 8);
+							else if (locals.Konto.sKontoArt == "KE") {
+								dlgFiKont_Kreditor.CreateWindow(this, locals.Konto.nKonto, 8);
 							}
 						}
 						else {
@@ -41,57 +41,57 @@ namespace Pelsaria.ProFI.Fibu {
 						}
 						break;
 					case 3:
-						SQL.bKonto = 0;
+						locals.bKonto = 0;
 						if (Basis.Var.Statics.gsFirmRefID != Basis.Var.Statics.gsFirmPersonenRefID) {
-							SQL.sWhere = " WHERE ( i_firm_refid = " + Basis.Var.Statics.gsFirmRefID
+							locals.sWhere = " WHERE ( i_firm_refid = " + Basis.Var.Statics.gsFirmRefID
 									   + " Or i_firm_refid = " + Basis.Var.Statics.gsFirmPersonenRefID + " ) ";
 						}
 						else {
-							SQL.sWhere = " WHERE i_firm_refid = " + Basis.Var.Statics.gsFirmRefID;
+							locals.sWhere = " WHERE i_firm_refid = " + Basis.Var.Statics.gsFirmRefID;
 						}
-						SQL.sWhere = SQL.sWhere
+						locals.sWhere = locals.sWhere
 							+ " \r\n" +
 							"	AND c_archiv IS NULL \r\n" +
-							"	AND c_name LIKE '" + (((string)SQL.psSuche) ?? "").Replace("'", "''") + "%'";
+							"	AND c_name LIKE '" + (((string)locals.psSuche) ?? "").Replace("'", "''") + "%'";
 
 						Basis.Var.Statics.gsSqlString =
-							"SELECT COUNT(*) FROM fibu_konto " + SQL.sWhere + " INTO :nAnzahl ";
+							"SELECT COUNT(*) FROM fibu_konto " + locals.sWhere + " INTO :nAnzahl ";
 
 						if (Basis.Var.Statics.ghSqlGlobal.PrepareAndExecute(Basis.Var.Statics.gsSqlString, WhenSqlError.CALLER)
 						&& Basis.Var.Statics.ghSqlGlobal.FetchNext(ref Basis.Var.Statics.gnSqlFetch, WhenSqlError.CALLER)) {
-							if (SQL.nAnzahl == 0) {
-								SQL.bKonto = 0;
+							if (locals.nAnzahl == 0) {
+								locals.bKonto = 0;
 							}
-							else if (SQL.nAnzahl == 1) {
-								SQL.Konto.Connect();
-								SQL.Konto.Prepare("FROM fibu_konto " + SQL.sWhere);
-								if (SQL.Konto.Execute(0) && SQL.Konto.Fetch()) {
-									SQL.bKonto = 1;
+							else if (locals.nAnzahl == 1) {
+								locals.Konto.Connect();
+								locals.Konto.Prepare("FROM fibu_konto " + locals.sWhere);
+								if (locals.Konto.Execute(0) && locals.Konto.Fetch()) {
+									locals.bKonto = 1;
 								}
 								else {
-									SQL.bKonto = 0;
+									locals.bKonto = 0;
 								}
 							}
 							else {
-								SQL.bKonto = 0;
-								if (dlgFKontenSuche.ModalDialog(Sys.hWndNULL, 0x10, SQL.psSuche, ref SQL.nKontoNummer)) {
-									SQL.Konto.nKonto = SQL.nKontoNummer;
-									SQL.Konto.sBezeichnung = "";
-									if (SQL.Konto.BestimmeKonto(0)) {
-										SQL.bKonto = 1;
+								locals.bKonto = 0;
+								if (dlgFKontenSuche.ModalDialog(Sys.hWndNULL, 0x10, locals.psSuche, ref locals.nKontoNummer)) {
+									locals.Konto.nKonto = locals.nKontoNummer;
+									locals.Konto.sBezeichnung = "";
+									if (locals.Konto.BestimmeKonto(0)) {
+										locals.bKonto = 1;
 									}
 								}
 							}
 						}
-						if (SQL.bKonto) {
-							if (SQL.Konto.sKontoArt == "KO") {
-								dlgSachkonto.CreateWindow(this, SQL.Konto.nKonto, 16);
+						if (locals.bKonto) {
+							if (locals.Konto.sKontoArt == "KO") {
+								dlgSachkonto.CreateWindow(this, locals.Konto.nKonto, 16);
 							}
-							else if (SQL.Konto.sKontoArt == "DE") {
-								dlgFiKont_Debitor.CreateWindow(this, SQL.Konto.nKonto, 16);
+							else if (locals.Konto.sKontoArt == "DE") {
+								dlgFiKont_Debitor.CreateWindow(this, locals.Konto.nKonto, 16);
 							}
-							else if (SQL.Konto.sKontoArt == "KE") {
-								dlgFiKont_Kreditor.CreateWindow(this, SQL.Konto.nKonto, 16);
+							else if (locals.Konto.sKontoArt == "KE") {
+								dlgFiKont_Kreditor.CreateWindow(this, locals.Konto.nKonto, 16);
 							}
 						}
 						else {
@@ -99,18 +99,18 @@ namespace Pelsaria.ProFI.Fibu {
 						}
 						break;
 					case 2:
-						if (SQL.psSuche.IsValidNumber()) {
-							SQL.Konto.nKonto = SQL.psSuche.ToNumber();
-							SQL.Konto.sBezeichnung = SQL.psSuche;
-							if (SQL.Konto.BestimmeKonto(1)) {
-								if (SQL.Konto.sKontoArt == "KO") {
-									dlgSachkonto.CreateWindow(this, SQL.Konto.nKonto, 4);
+						if (locals.psSuche.IsValidNumber()) {
+							locals.Konto.nKonto = locals.psSuche.ToNumber();
+							locals.Konto.sBezeichnung = locals.psSuche;
+							if (locals.Konto.BestimmeKonto(1)) {
+								if (locals.Konto.sKontoArt == "KO") {
+									dlgSachkonto.CreateWindow(this, locals.Konto.nKonto, 4);
 								}
-								else if (SQL.Konto.sKontoArt == "DE") {
-									dlgFiKont_Debitor.CreateWindow(this, SQL.Konto.nKonto, 4);
+								else if (locals.Konto.sKontoArt == "DE") {
+									dlgFiKont_Debitor.CreateWindow(this, locals.Konto.nKonto, 4);
 								}
-								else if (SQL.Konto.sKontoArt == "KE") {
-									dlgFiKont_Kreditor.CreateWindow(this, SQL.Konto.nKonto, 4);
+								else if (locals.Konto.sKontoArt == "KE") {
+									dlgFiKont_Kreditor.CreateWindow(this, locals.Konto.nKonto, 4);
 								}
 							}
 							else {
@@ -119,16 +119,16 @@ namespace Pelsaria.ProFI.Fibu {
 						}
 						break;
 					case 4:
-						SQL.sDummy = Basis.Int.SqlFormatNumber(Sal.WindowHandleToNumber(this), 0) + "~"
-								   + Basis.Int.SqlFormatNumber(4, 0) + "~" + SQL.psSuche;
-						SQL.lWert = SQL.sDummy.ToHandle();
-						SendMessage(16795, 422, SQL.lWert);
+						locals.sDummy = Basis.Int.SqlFormatNumber(Sal.WindowHandleToNumber(this), 0) + "~"
+								   + Basis.Int.SqlFormatNumber(4, 0) + "~" + locals.psSuche;
+						locals.lWert = locals.sDummy.ToHandle();
+						SendMessage(16795, 422, locals.lWert);
 						break;
 					case 5:
-						SQL.sDummy = Basis.Int.SqlFormatNumber(Sal.WindowHandleToNumber(this), 0) + "~"
-								   + Basis.Int.SqlFormatNumber(5, 0) + "~" + SQL.psSuche;
-						SQL.lWert = SQL.sDummy.ToHandle();
-						SendMessage(16795, 422, SQL.lWert);
+						locals.sDummy = Basis.Int.SqlFormatNumber(Sal.WindowHandleToNumber(this), 0) + "~"
+								   + Basis.Int.SqlFormatNumber(5, 0) + "~" + locals.psSuche;
+						locals.lWert = locals.sDummy.ToHandle();
+						SendMessage(16795, 422, locals.lWert);
 						break;
 					case 16:
 					case 32:
@@ -145,20 +145,20 @@ namespace Pelsaria.ProFI.Fibu {
 					case 208:
 					case 224:
 					case 240:
-						SQL.nAnzahl = fcFi_GlobalerBeleg.Statics.FreieWerte.SucheVerweis(Basis.Var.Statics.ghSqlFind, 1, pnSuche / 16, SQL.psSuche, SQL.naX);
-						if (SQL.nAnzahl > 0) {
-							if (SQL.nAnzahl == 1) {
-								SQL.sDummy = Basis.Int.SqlFormatNumber(Sal.WindowHandleToNumber(this), 0) + "~"
+						locals.nAnzahl = fcFi_GlobalerBeleg.Statics.FreieWerte.SucheVerweis(Basis.Var.Statics.ghSqlFind, 1, pnSuche / 16, locals.psSuche, locals.naX);
+						if (locals.nAnzahl > 0) {
+							if (locals.nAnzahl == 1) {
+								locals.sDummy = Basis.Int.SqlFormatNumber(Sal.WindowHandleToNumber(this), 0) + "~"
 											+ Basis.Int.SqlFormatNumber(5, 0) + "~"
-											+ Basis.Int.SqlFormatNumber(SQL.naX[0], 0);
-								SQL.lWert = SQL.sDummy.ToHandle();
-								SendMessage(16795, 422, SQL.lWert);
+											+ Basis.Int.SqlFormatNumber(locals.naX[0], 0);
+								locals.lWert = locals.sDummy.ToHandle();
+								SendMessage(16795, 422, locals.lWert);
 							}
 							else {
-								SQL.sDummy = Basis.Int.SqlFormatNumber(Sal.WindowHandleToNumber(this), 0) + "~"
-											+ Basis.Int.SqlFormatNumber(SQL.pnSuche, 0) + "~" + SQL.psSuche;
-								SQL.lWert = SQL.sDummy.ToHandle();
-								SendMessage(16795, 422, SQL.lWert);
+								locals.sDummy = Basis.Int.SqlFormatNumber(Sal.WindowHandleToNumber(this), 0) + "~"
+											+ Basis.Int.SqlFormatNumber(locals.pnSuche, 0) + "~" + locals.psSuche;
+								locals.lWert = locals.sDummy.ToHandle();
+								SendMessage(16795, 422, locals.lWert);
 							}
 						}
 						else {
